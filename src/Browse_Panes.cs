@@ -525,4 +525,28 @@ namespace V_Radio_II
             Mouse_Down = false;
         }
     }
+
+    public class CategoryPane : BrowsePane
+    {
+        public bool is_Search_Mode;
+        public int OtherCurPosition;
+
+        public CategoryPane(VNetwork callenix, int N)
+        {
+            CalleNix = callenix;
+        }
+    }
+
+    public class StationsPane : BrowsePane
+    {
+        public System.Threading.Mutex StateMutex;
+        public int[] RemainingImages;
+        public int ClickID;
+        public int OtherCurPosition;
+
+        public StationsPane(VNetwork callenix, int N)
+        {
+            CalleNix = callenix;
+        }
+    }
 }

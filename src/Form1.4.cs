@@ -62,7 +62,7 @@ namespace V_Radio_II
                 }
                 else
                 {
-                    if (MainForm.CalleNixState == CalleNixStateEnum.Disconnected)
+                    if (MainForm.CalleNixState == ConnectionState.Disconnected)
                         MainForm.ConnectButton_Click(null, null);
 
                     if (!MainForm.CalleNix.is_Collapsed)

@@ -190,6 +190,8 @@ namespace V_Radio_II
                 int LastStation = MainForm.Locate_Station(LastPlayedStation);
                 if (LastStation < 0)
                     LastStation = 0;
+                MainForm.Slidebar.FirstInList = LastStation;
+                MainForm.Slidebar.Update_Interface();
                 Update_Interface();
             }
 

@@ -3,6 +3,20 @@ namespace V_Radio_II
     using System;
     using System.Windows.Forms;
 
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
+    }
+
     public class NowPlaying
     {
         private int ClickID;

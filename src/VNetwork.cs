@@ -4,6 +4,24 @@ using System.Drawing;
 
 namespace V_Radio_II
 {
+    public enum MouseStatus
+    {
+        Out,
+        Over,
+        OverFavorites,
+        OverWebsite
+    }
+
+    // VNetwork's panes, in the order of its DisplayPanel
+    public enum Pane
+    {
+        News,
+        Hot,
+        Featured,
+        Browse,
+        Help
+    }
+
     public class VNetwork
     {
         public Form1 MainForm;
