@@ -534,6 +534,70 @@ namespace V_Radio_II
         public CategoryPane(VNetwork callenix, int N)
         {
             CalleNix = callenix;
+            is_Search_Mode = false;
+            ShowingBoxN = N;
+            ItemsN = N;
+            ShowingBox = new PictureBox[N];
+            MStatus = new MouseStatus[N];
+
+            for (int i = 0; i < ShowingBoxN; ++i)
+            {   MStatus[i] = MouseStatus.Out;
+                ShowingBox[i] = new PictureBox();
+                ShowingBox[i].Height = 28; ShowingBox[i].Width = 210;
+                ShowingBox[i].Left = XLoc;
+                ShowingBox[i].Top = CalleNix.DisplayPanel[3].Height - (N - i) * (ShowingBox[i].Height + 1);
+                ShowingBox[i].MouseClick += new MouseEventHandler(ShowingBox_MouseClick);
+                ShowingBox[i].MouseMove += new MouseEventHandler(ShowingBox_MouseMove);
+                ShowingBox[i].MouseLeave += new EventHandler(ShowingBox_MouseLeave);
+            }
+            CalleNix.DisplayPanel[3].Controls.AddRange(ShowingBox);
+
+            Create_Scroll_Bar(ShowingBox[0].Top, ShowingBox[ShowingBoxN - 1].Bottom - ShowingBox[0].Top, ShowingBox[0].Right + 1);
+            Paint_Bars();
+            Update_Interface();
+        }
+
+        public override void ShowingBox_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+            int i = Get_ResBoxI(sender);
+            if (is_Search_Mode || i + curPosition >= CalleNix.MainForm.CalleNixData.RlistName.Length) return;
+            if (e.X < ShowingBox[i].Width - 28) CalleNix.MainForm.View_Rlist(CalleNix.MainForm.CalleNixData.RlistName[i + curPosition]);
+            else base.ShowingBox_MouseClick(sender, e);
+        }
+
+        public override void Update_Interface(int i, MouseStatus MStat)
+        {
+            MStatus[i] = MStat;
+            VNetworkData Data = CalleNix.MainForm.CalleNixData;
+            Image sample = new Bitmap(ShowingBox[i].Width, ShowingBox[i].Height);
+            Graphics g = Graphics.FromImage(sample);
+            int transp = 96; if (MStat != MouseStatus.Out) transp = 148;
+            g.FillRectangle(new SolidBrush(Color.FromArgb(transp, 95, 85, 125)), 0, 0, sample.Width, sample.Height);
+
+            int k = i + curPosition;
+            if (!is_Search_Mode && k < Data.RlistName.Length)
+            {
+                Rectangle Flag = new Rectangle(3, 4, 30, sample.Height - 8);
+                if (Data.RlistCountry[k] >= 0 && Data.FlagLoaded[Data.RlistCountry[k]] && Data.CountryFlag[Data.RlistCountry[k]] != null)
+                    g.DrawImage(Data.CountryFlag[Data.RlistCountry[k]], Flag);
+
+                Rectangle Install = new Rectangle(sample.Width - sample.Height, 0, sample.Height, sample.Height);
+                if (MStat == MouseStatus.OverFavorites) g.FillRectangle(new SolidBrush(Color.FromArgb(75, Color.SkyBlue)), Install);
+                if (Data.Installed[k]) g.DrawImage(CalleNix.MainForm.CalleNixRlistImages.Images["UPDATE"], Install);
+                else g.DrawImage(CalleNix.MainForm.CalleNixRlistImages.Images["DOWNLOAD"], Install);
+
+                Font usedfont = new Font("Verdana", 16f, FontStyle.Bold, GraphicsUnit.Pixel); SizeF usedfont_size;
+                string mystr = Data.RlistName[k];
+                do
+                {
+                    usedfont = new Font("Verdana", usedfont.Size - 1, FontStyle.Bold, GraphicsUnit.Pixel);
+                    usedfont_size = g.MeasureString(mystr, usedfont);
+                } while (usedfont_size.Width > Install.Left - Flag.Right - 4 && usedfont.Size > 7);
+                g.DrawString(mystr, usedfont, new SolidBrush(Color.White), Flag.Right + 2, (sample.Height - usedfont_size.Height) / 2);
+            }
+
+            ShowingBox[i].Image = sample;
         }
     }
 
@@ -547,6 +611,84 @@ namespace V_Radio_II
         public StationsPane(VNetwork callenix, int N)
         {
             CalleNix = callenix;
+            StateMutex = new System.Threading.Mutex();
+            RemainingImages = new int[2];
+            ClickID = 0;
+            ShowingBoxN = N;
+            ItemsN = N;
+            ShowingBox = new PictureBox[N];
+            MStatus = new MouseStatus[N];
+
+            int Left = CalleNix.CatBrowser.BBar.Right + 4;
+            for (int i = 0; i < ShowingBoxN; ++i)
+            {   MStatus[i] = MouseStatus.Out;
+                ShowingBox[i] = new PictureBox();
+                ShowingBox[i].Height = 28; ShowingBox[i].Width = CalleNix.DisplayPanel[3].Width - Left - 13 - 3;
+                ShowingBox[i].Left = Left;
+                ShowingBox[i].Top = CalleNix.CatBrowser.ShowingBox[i].Top;
+                ShowingBox[i].MouseClick += new MouseEventHandler(ShowingBox_MouseClick);
+                ShowingBox[i].MouseMove += new MouseEventHandler(ShowingBox_MouseMove);
+                ShowingBox[i].MouseLeave += new EventHandler(ShowingBox_MouseLeave);
+            }
+            CalleNix.DisplayPanel[3].Controls.AddRange(ShowingBox);
+
+            Create_Scroll_Bar(ShowingBox[0].Top, ShowingBox[ShowingBoxN - 1].Bottom - ShowingBox[0].Top, ShowingBox[0].Right + 1);
+            Paint_Bars();
+            Update_Interface();
+        }
+
+        // The list shown: the viewed radiolist, or the network search's result in search mode
+        private Radiolist Shown_List()
+        {
+            if (CalleNix.CatBrowser.is_Search_Mode) return CalleNix.MainForm.CalleNixData.SearchRlist;
+            return CalleNix.MainForm.CalleNixData.CurRlist;
+        }
+        private Image[] Shown_Images()
+        {
+            if (CalleNix.CatBrowser.is_Search_Mode) return CalleNix.MainForm.CalleNixData.SearchBrowserStationImage;
+            return CalleNix.MainForm.CalleNixData.BrowserStationImage;
+        }
+
+        public override void ShowingBox_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+            int i = Get_ResBoxI(sender);
+            Radiolist Rlist = Shown_List();
+            if (Rlist == null || i + curPosition >= Rlist.StationsCount) return;
+            if (e.X >= ShowingBox[i].Width - ShowingBox[i].Height) CalleNix.MainForm.FavoriteMenu.Add_Favorite(Rlist.Station_List[i + curPosition], Shown_Images()[i + curPosition]);
+            else CalleNix.MainForm.Set_Active_Station(Rlist.Station_List[i + curPosition], Shown_Images()[i + curPosition]);
+        }
+
+        public override void Update_Interface(int i, MouseStatus MStat)
+        {
+            MStatus[i] = MStat;
+            Image sample = new Bitmap(ShowingBox[i].Width, ShowingBox[i].Height);
+            Graphics g = Graphics.FromImage(sample);
+            int transp = 96; if (MStat != MouseStatus.Out) transp = 148;
+            g.FillRectangle(new SolidBrush(Color.FromArgb(transp, 95, 85, 125)), 0, 0, sample.Width, sample.Height);
+
+            Radiolist Rlist = Shown_List();
+            int k = i + curPosition;
+            if (Rlist != null && k < Rlist.StationsCount)
+            {
+                g.FillRectangle(new SolidBrush(Color.White), 1, 1, sample.Height - 2, sample.Height - 2);
+                if (Shown_Images()[k] != null) g.DrawImage(Shown_Images()[k], 1, 1, sample.Height - 2, sample.Height - 2);
+
+                Rectangle FavButton = new Rectangle(sample.Width - sample.Height, 0, sample.Height, sample.Height);
+                if (MStat == MouseStatus.OverFavorites) g.FillRectangle(new SolidBrush(Color.FromArgb(75, Color.SkyBlue)), FavButton);
+                g.DrawImage(CalleNix.MainForm.CalleNixButtons.Images["AddFav"], FavButton);
+
+                Font usedfont = new Font("Verdana", 16f, FontStyle.Bold, GraphicsUnit.Pixel); SizeF usedfont_size;
+                string mystr = Rlist.Station_List[k].Name;
+                do
+                {
+                    usedfont = new Font("Verdana", usedfont.Size - 1, FontStyle.Bold, GraphicsUnit.Pixel);
+                    usedfont_size = g.MeasureString(mystr, usedfont);
+                } while (usedfont_size.Width > FavButton.Left - sample.Height - 4 && usedfont.Size > 7);
+                g.DrawString(mystr, usedfont, new SolidBrush(Color.White), sample.Height + 2, (sample.Height - usedfont_size.Height) / 2);
+            }
+
+            ShowingBox[i].Image = sample;
         }
     }
 }

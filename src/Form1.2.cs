@@ -142,6 +142,8 @@ namespace V_Radio_II
         }
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason == CloseReason.ApplicationExitCall) return;
+            Save_Statistics(ActiveStation);
             try
             {
                 string[] SaveSettings = {

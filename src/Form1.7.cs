@@ -122,7 +122,10 @@ namespace V_Radio_II
             {
                 int X, Y;
                 if (int.TryParse(Setting[0].Split(',')[0], out X) && int.TryParse(Setting[0].Split(',')[1], out Y))
+                {
+                    StartPosition = FormStartPosition.Manual;
                     Location = new Point(X, Y);
+                }
             }
             Setting = Read_Setting("LRL.txt");
             if (Setting.Length > 0)

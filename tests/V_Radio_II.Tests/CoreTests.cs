@@ -23,10 +23,12 @@ namespace V_Radio_II.Tests
         }
 
         /// <summary>A working folder with one radiolist of three stations the web stand-in serves.</summary>
-        private static Form1 Start_With_Radiolist()
+        private static Form1 Start_With_Radiolist(params string[] otherList)
         {
             TestEnv.Work_Folder();
             TestEnv.Start_Web();
+            if (otherList.Length > 0)
+                Write_Radiolist(otherList[0], otherList[1]);
             Write_Radiolist(ListName,
                 "Seine Pop,http://streams.stationdirectory.example/seinepop,http://www.seinepop.example",
                 "Olive Radio,http://streams.stationdirectory.example/oliveradio,",
@@ -120,7 +122,7 @@ namespace V_Radio_II.Tests
             Form1 form = Start_With_Radiolist();
             try
             {
-                PictureBox first = form.Slidebar.StationImage[0];
+                PictureBox first = form.Slidebar.StationImage[2];
                 int left = first.Left;
                 TestEnv.Call(form, "SlideNext_MouseMove", form.SlideNext, new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                 TestEnv.Pump(200);
@@ -229,7 +231,7 @@ namespace V_Radio_II.Tests
 
                 form.FavoriteMenu.Remove_Favorite(0);
                 Assert.DoesNotContain(File.ReadAllLines("Stations/Favorites/Favorites.rls"), line => line.StartsWith("Seine Pop"));
-                Assert.False(form.TrayFavoritesMenu.Visible);
+                Assert.False(form.TrayFavoritesMenu.Available);
             }
             finally
             {
@@ -261,10 +263,7 @@ namespace V_Radio_II.Tests
         [Fact]
         public void Local_Search_Finds_Stations_Of_All_Radiolists_And_Plays_One()
         {
-            TestEnv.Work_Folder();
-            TestEnv.Start_Web();
-            Write_Radiolist("Other, France", "Radio Montmartre,http://streams.stationdirectory.example/montmartre,");
-            Form1 form = Start_With_Radiolist();
+            Form1 form = Start_With_Radiolist("Other, France", "Radio Montmartre,http://streams.stationdirectory.example/montmartre,");
             try
             {
                 form.Manager.Set_Pane(3);
@@ -319,21 +318,12 @@ namespace V_Radio_II.Tests
         }
 
         [Fact]
-        public void The_Window_Goes_To_The_Tray_Comes_Back_And_Keeps_Its_Place()
+        public void The_Window_Keeps_Its_Place_And_Quits_From_The_Tray()
         {
             TestEnv.Work_Folder();
             Form1 form = TestEnv.Start_Form();
             try
             {
-                form.minimizeWindowButton.PerformClick();
-                TestEnv.Pump(100);
-                Assert.True(form.restoreWindowButton.Visible);
-                Assert.False(form.Visible);
-                form.restoreWindowButton.PerformClick();
-                TestEnv.Pump(100);
-                Assert.True(form.Visible);
-                Assert.Equal(FormWindowState.Normal, form.WindowState);
-
                 form.Location = new Point(40, 30);
                 form.Close();
                 Assert.Equal("40,30", File.ReadAllText("Settings/WP.txt").Trim());

@@ -1,0 +1,1 @@
+var player = {"onair":{"artist":"Mademoiselle Ete","title":"Soleil De Minuit"}};
