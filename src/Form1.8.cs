@@ -38,6 +38,8 @@ namespace V_Radio_II
 
         private void Connect()
         {
+            // the quit paths that only dispose the form must not wait for this thread's read
+            Thread.CurrentThread.IsBackground = true;
             TcpClient Client = new TcpClient();
             client = Client;
             try
@@ -68,9 +70,9 @@ namespace V_Radio_II
         {
             if (Message.Length < 2 || Message[0] != '[')
                 return "";
-            string Body = Message.Substring(1);
-            if (Body.EndsWith("]"))
-                Body = Body.Substring(0, Body.Length - 1);
+            if (!Message.EndsWith("]"))
+                return Message;
+            string Body = Message.Substring(1, Message.Length - 2);
             string[] Line = Body.Split('\n');
             int Space = Line[0].IndexOf(' ');
             string Command = Space < 0 ? Line[0] : Line[0].Substring(0, Space);
