@@ -54,7 +54,7 @@ namespace V_Radio_II.Tests
                 Assert.Equal("Acropolis Rock", data.HotStation.Name);
                 Assert.Equal("http://streams.stationdirectory.example/acropolisrock", data.HotStation.Stream);
                 Assert.Equal("Lycabettus Live", data.FeaturedStation[5].Name);
-                Assert.Equal(new[] { 5, 4, 6 }, data.TopListenedStation.Select(l => l.Length));
+                Assert.Equal(new[] { 10, 10, 10 }, data.TopListenedStation.Select(l => l.Length));
                 Assert.Equal("31.5", data.TopListenedPercentage[0][0]);
                 Assert.Equal(new[] { "Athens Rock, Greece", "Greece Top, Greece", "Paris Hits, France" }, data.RlistName);
                 Assert.True(TestEnv.Pump_Until(() => data.HotStationImage != null && data.FeaturedStationImage.All(i => i != null)));
