@@ -11,60 +11,15 @@ using System.Threading;
 
 namespace StandIns
 {
-    public class VNetServer
+    public class VNetServer : TcpStandIn
     {
-        private string DataDir;
-        private int Port;
-        private TcpListener Listener;
-        private Thread AcceptThread;
-        private static Encoding Latin1 = Encoding.GetEncoding(28591);
         private static object FileLock = new object();
 
-        public VNetServer(string dataDir, int port = 35786)
+        public VNetServer(string dataDir, int port = 35786) : base(dataDir, port)
         {
-            DataDir = dataDir;
-            Port = port;
         }
 
-        public void Start()
-        {
-            Listener = new TcpListener(IPAddress.Loopback, Port);
-            Listener.Start();
-            AcceptThread = new Thread(Accept_Loop);
-            AcceptThread.IsBackground = true;
-            AcceptThread.Start();
-        }
-
-        public void Stop()
-        {
-            if (Listener != null)
-            {
-                Listener.Stop();
-                Listener = null;
-            }
-        }
-
-        private void Accept_Loop()
-        {
-            TcpListener listener = Listener;
-            while (true)
-            {
-                TcpClient client;
-                try
-                {
-                    client = listener.AcceptTcpClient();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                Thread t = new Thread(Handle_Client);
-                t.IsBackground = true;
-                t.Start(client);
-            }
-        }
-
-        private void Handle_Client(object state)
+        protected override void Handle_Client(object state)
         {
             TcpClient client = (TcpClient)state;
             try
