@@ -524,6 +524,31 @@ namespace V_Radio_II
         {
             Mouse_Down = false;
         }
+
+        // N boxes of the given width at the bottom of the Browse pane, with their scroll bar
+        protected void Create_Boxes(int N, int Left, int Width)
+        {
+            ShowingBoxN = N;
+            ItemsN = N;
+            ShowingBox = new PictureBox[N];
+            MStatus = new MouseStatus[N];
+
+            for (int i = 0; i < ShowingBoxN; ++i)
+            {   MStatus[i] = MouseStatus.Out;
+                ShowingBox[i] = new PictureBox();
+                ShowingBox[i].Height = 28; ShowingBox[i].Width = Width;
+                ShowingBox[i].Left = Left;
+                ShowingBox[i].Top = CalleNix.DisplayPanel[3].Height - (N - i) * (ShowingBox[i].Height + 1);
+                ShowingBox[i].MouseClick += new MouseEventHandler(ShowingBox_MouseClick);
+                ShowingBox[i].MouseMove += new MouseEventHandler(ShowingBox_MouseMove);
+                ShowingBox[i].MouseLeave += new EventHandler(ShowingBox_MouseLeave);
+            }
+            CalleNix.DisplayPanel[3].Controls.AddRange(ShowingBox);
+
+            Create_Scroll_Bar(ShowingBox[0].Top, ShowingBox[ShowingBoxN - 1].Bottom - ShowingBox[0].Top, ShowingBox[0].Right + 1);
+            Paint_Bars();
+            Update_Interface();
+        }
     }
 
     public class CategoryPane : BrowsePane
@@ -535,26 +560,7 @@ namespace V_Radio_II
         {
             CalleNix = callenix;
             is_Search_Mode = false;
-            ShowingBoxN = N;
-            ItemsN = N;
-            ShowingBox = new PictureBox[N];
-            MStatus = new MouseStatus[N];
-
-            for (int i = 0; i < ShowingBoxN; ++i)
-            {   MStatus[i] = MouseStatus.Out;
-                ShowingBox[i] = new PictureBox();
-                ShowingBox[i].Height = 28; ShowingBox[i].Width = 210;
-                ShowingBox[i].Left = XLoc;
-                ShowingBox[i].Top = CalleNix.DisplayPanel[3].Height - (N - i) * (ShowingBox[i].Height + 1);
-                ShowingBox[i].MouseClick += new MouseEventHandler(ShowingBox_MouseClick);
-                ShowingBox[i].MouseMove += new MouseEventHandler(ShowingBox_MouseMove);
-                ShowingBox[i].MouseLeave += new EventHandler(ShowingBox_MouseLeave);
-            }
-            CalleNix.DisplayPanel[3].Controls.AddRange(ShowingBox);
-
-            Create_Scroll_Bar(ShowingBox[0].Top, ShowingBox[ShowingBoxN - 1].Bottom - ShowingBox[0].Top, ShowingBox[0].Right + 1);
-            Paint_Bars();
-            Update_Interface();
+            Create_Boxes(N, XLoc, 210);
         }
 
         public override void ShowingBox_MouseClick(object sender, MouseEventArgs e)
@@ -614,27 +620,8 @@ namespace V_Radio_II
             StateMutex = new System.Threading.Mutex();
             RemainingImages = new int[2];
             ClickID = 0;
-            ShowingBoxN = N;
-            ItemsN = N;
-            ShowingBox = new PictureBox[N];
-            MStatus = new MouseStatus[N];
-
             int Left = CalleNix.CatBrowser.BBar.Right + 4;
-            for (int i = 0; i < ShowingBoxN; ++i)
-            {   MStatus[i] = MouseStatus.Out;
-                ShowingBox[i] = new PictureBox();
-                ShowingBox[i].Height = 28; ShowingBox[i].Width = CalleNix.DisplayPanel[3].Width - Left - 13 - 3;
-                ShowingBox[i].Left = Left;
-                ShowingBox[i].Top = CalleNix.CatBrowser.ShowingBox[i].Top;
-                ShowingBox[i].MouseClick += new MouseEventHandler(ShowingBox_MouseClick);
-                ShowingBox[i].MouseMove += new MouseEventHandler(ShowingBox_MouseMove);
-                ShowingBox[i].MouseLeave += new EventHandler(ShowingBox_MouseLeave);
-            }
-            CalleNix.DisplayPanel[3].Controls.AddRange(ShowingBox);
-
-            Create_Scroll_Bar(ShowingBox[0].Top, ShowingBox[ShowingBoxN - 1].Bottom - ShowingBox[0].Top, ShowingBox[0].Right + 1);
-            Paint_Bars();
-            Update_Interface();
+            Create_Boxes(N, Left, CalleNix.DisplayPanel[3].Width - Left - 13 - 3);
         }
 
         // The list shown: the viewed radiolist, or the network search's result in search mode

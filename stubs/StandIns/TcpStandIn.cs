@@ -60,6 +60,22 @@ namespace StandIns
             }
         }
 
-        protected abstract void Handle_Client(object state);
+        private void Handle_Client(object state)
+        {
+            TcpClient client = (TcpClient)state;
+            try
+            {
+                Serve(client);
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        protected abstract void Serve(TcpClient client);
     }
 }

@@ -19,50 +19,39 @@ namespace StandIns
         {
         }
 
-        protected override void Handle_Client(object state)
+        protected override void Serve(TcpClient client)
         {
-            TcpClient client = (TcpClient)state;
-            try
-            {
-                NetworkStream stream = client.GetStream();
-                Send(stream, Welcome_Messages());
+            NetworkStream stream = client.GetStream();
+            Send(stream, Welcome_Messages());
 
-                string received = "";
-                byte[] buffer = new byte[4096];
-                int n;
-                while ((n = stream.Read(buffer, 0, buffer.Length)) > 0)
+            string received = "";
+            byte[] buffer = new byte[4096];
+            int n;
+            while ((n = stream.Read(buffer, 0, buffer.Length)) > 0)
+            {
+                received += Latin1.GetString(buffer, 0, n);
+                while (true)
                 {
-                    received += Latin1.GetString(buffer, 0, n);
-                    while (true)
+                    int start = received.IndexOf('[');
+                    if (start < 0)
                     {
-                        int start = received.IndexOf('[');
-                        if (start < 0)
-                        {
-                            received = "";
-                            break;
-                        }
-                        int end = received.IndexOf(']', start);
-                        if (end < 0)
-                        {
-                            received = received.Substring(start);
-                            break;
-                        }
-                        string body = received.Substring(start + 1, end - start - 1);
-                        received = received.Substring(end + 1);
-                        string answer = Answer(body);
-                        if (answer != null)
-                        {
-                            Send(stream, answer);
-                        }
+                        received = "";
+                        break;
+                    }
+                    int end = received.IndexOf(']', start);
+                    if (end < 0)
+                    {
+                        received = received.Substring(start);
+                        break;
+                    }
+                    string body = received.Substring(start + 1, end - start - 1);
+                    received = received.Substring(end + 1);
+                    string answer = Answer(body);
+                    if (answer != null)
+                    {
+                        Send(stream, answer);
                     }
                 }
-            }
-            catch (Exception)
-            {
-            }
-            finally
-            {
-                client.Close();
             }
         }
 

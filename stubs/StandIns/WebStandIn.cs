@@ -16,25 +16,14 @@ namespace StandIns
         {
         }
 
-        protected override void Handle_Client(object state)
+        protected override void Serve(TcpClient client)
         {
-            TcpClient client = (TcpClient)state;
-            try
+            client.ReceiveTimeout = 10000;
+            NetworkStream stream = client.GetStream();
+            string head = Read_Head(stream);
+            if (head != null)
             {
-                client.ReceiveTimeout = 10000;
-                NetworkStream stream = client.GetStream();
-                string head = Read_Head(stream);
-                if (head != null)
-                {
-                    Answer(stream, head);
-                }
-            }
-            catch (Exception)
-            {
-            }
-            finally
-            {
-                client.Close();
+                Answer(stream, head);
             }
         }
 
