@@ -192,29 +192,30 @@ namespace V_Radio_II
         }
         private void Form_MouseWheel(object sender, MouseEventArgs e)
         {
-            if (e.Y >= CalleNix.PaneButton[0].Top)
+            Point p = PointToClient(Cursor.Position);
+            if (p.Y >= CalleNix.PaneButton[0].Top)
             {                              
                 int direction = 0;
                 if (e.Delta > 0) direction = 1;
                 else if (e.Delta < 0) direction = -1;
                 if (CalleNix.ActivePane == Pane.Browse)
                 {
-                    if (e.X < CalleNix.PaneButton[0].Right + CalleNix.StatBrowser.ShowingBox[0].Left)
+                    if (p.X < CalleNix.PaneButton[0].Right + CalleNix.StatBrowser.ShowingBox[0].Left)
                         CalleNix.CatBrowser.Scroll_List((int)direction);
                     else CalleNix.StatBrowser.Scroll_List((int)direction);
                 }
                 else if (CalleNix.ActivePane == Pane.Hot)
                     CalleNix.Listened.Scroll_List((int)direction);
             }
-            else if (e.X > FavoritesMenu.XLoc)
+            else if (p.X > FavoritesMenu.XLoc)
             {
                 int direction = 0;
                 if (e.Delta > 0) direction = 1;
                 else if (e.Delta < 0) direction = -1;
                 Manager.Scroll_List((int)direction);
             }
-            else if (e.X > VolumeButton.Left && e.X < VolumeBar.Left + VolumeBar.Width &&
-                    e.Y > VolumeButton.Top && e.Y < VolumeButton.Top + VolumeButton.Height)
+            else if (p.X > VolumeButton.Left && p.X < VolumeBar.Left + VolumeBar.Width &&
+                    p.Y > VolumeButton.Top && p.Y < VolumeButton.Top + VolumeButton.Height)
             {
                 if (e.Delta > 0) Set_Volume(axWindowsMediaPlayer1.settings.volume + 5, true);
                 else Set_Volume(axWindowsMediaPlayer1.settings.volume - 5, true);

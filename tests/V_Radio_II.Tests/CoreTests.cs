@@ -138,7 +138,8 @@ namespace V_Radio_II.Tests
                 left = first.Left;
                 TestEnv.Pump(100);
                 Assert.Equal(left, first.Left);
-                TestEnv.Call(form, "Form_MouseWheel", form, new MouseEventArgs(MouseButtons.None, 0, 200, 180, -120));
+                Cursor.Position = first.PointToScreen(new Point(5, 5));
+                TestEnv.Call(form, "Form_MouseWheel", form, new MouseEventArgs(MouseButtons.None, 0, 5, 5, -120));
                 Assert.Equal(left - 20, first.Left);
             }
             finally
@@ -293,7 +294,9 @@ namespace V_Radio_II.Tests
                 Assert.Equal(50, form.axWindowsMediaPlayer1.settings.volume);
                 TestEnv.Call(form, "VolumeBar_MouseClick", form.VolumeBar, new MouseEventArgs(MouseButtons.Left, 1, form.VolumeBar.Width, 2, 0));
                 Assert.Equal(100, form.axWindowsMediaPlayer1.settings.volume);
-                TestEnv.Call(form, "Form_MouseWheel", form, new MouseEventArgs(MouseButtons.None, 0, form.VolumeButton.Left + 2, form.VolumeButton.Top + 2, -120));
+                // As Mono delivers it: the pointer over the volume control, the position relative to that control.
+                Cursor.Position = form.VolumeButton.PointToScreen(new Point(2, 2));
+                TestEnv.Call(form, "Form_MouseWheel", form, new MouseEventArgs(MouseButtons.None, 0, 2, 2, -120));
                 Assert.Equal(95, form.axWindowsMediaPlayer1.settings.volume);
 
                 form.TrayMuteButton.PerformClick();
