@@ -549,6 +549,19 @@ namespace V_Radio_II
             Paint_Bars();
             Update_Interface();
         }
+
+        // A name in bold Verdana of 15 pixels, made smaller (down to 7) until it fits MaxWidth,
+        // centred on the box's height
+        protected static void Draw_Name(Graphics g, string Name, float X, float MaxWidth, int Height)
+        {
+            Font usedfont = new Font("Verdana", 16f, FontStyle.Bold, GraphicsUnit.Pixel); SizeF usedfont_size;
+            do
+            {
+                usedfont = new Font("Verdana", usedfont.Size - 1, FontStyle.Bold, GraphicsUnit.Pixel);
+                usedfont_size = g.MeasureString(Name, usedfont);
+            } while (usedfont_size.Width > MaxWidth && usedfont.Size > 7);
+            g.DrawString(Name, usedfont, new SolidBrush(Color.White), X, (Height - usedfont_size.Height) / 2);
+        }
     }
 
     public class CategoryPane : BrowsePane
@@ -593,14 +606,7 @@ namespace V_Radio_II
                 if (Data.Installed[k]) g.DrawImage(CalleNix.MainForm.CalleNixRlistImages.Images["UPDATE"], Install);
                 else g.DrawImage(CalleNix.MainForm.CalleNixRlistImages.Images["DOWNLOAD"], Install);
 
-                Font usedfont = new Font("Verdana", 16f, FontStyle.Bold, GraphicsUnit.Pixel); SizeF usedfont_size;
-                string mystr = Data.RlistName[k];
-                do
-                {
-                    usedfont = new Font("Verdana", usedfont.Size - 1, FontStyle.Bold, GraphicsUnit.Pixel);
-                    usedfont_size = g.MeasureString(mystr, usedfont);
-                } while (usedfont_size.Width > Install.Left - Flag.Right - 4 && usedfont.Size > 7);
-                g.DrawString(mystr, usedfont, new SolidBrush(Color.White), Flag.Right + 2, (sample.Height - usedfont_size.Height) / 2);
+                Draw_Name(g, Data.RlistName[k], Flag.Right + 2, Install.Left - Flag.Right - 4, sample.Height);
             }
 
             ShowingBox[i].Image = sample;
@@ -665,14 +671,7 @@ namespace V_Radio_II
                 if (MStat == MouseStatus.OverFavorites) g.FillRectangle(new SolidBrush(Color.FromArgb(75, Color.SkyBlue)), FavButton);
                 g.DrawImage(CalleNix.MainForm.CalleNixButtons.Images["AddFav"], FavButton);
 
-                Font usedfont = new Font("Verdana", 16f, FontStyle.Bold, GraphicsUnit.Pixel); SizeF usedfont_size;
-                string mystr = Rlist.Station_List[k].Name;
-                do
-                {
-                    usedfont = new Font("Verdana", usedfont.Size - 1, FontStyle.Bold, GraphicsUnit.Pixel);
-                    usedfont_size = g.MeasureString(mystr, usedfont);
-                } while (usedfont_size.Width > FavButton.Left - sample.Height - 4 && usedfont.Size > 7);
-                g.DrawString(mystr, usedfont, new SolidBrush(Color.White), sample.Height + 2, (sample.Height - usedfont_size.Height) / 2);
+                Draw_Name(g, Rlist.Station_List[k].Name, sample.Height + 2, FavButton.Left - sample.Height - 4, sample.Height);
             }
 
             ShowingBox[i].Image = sample;

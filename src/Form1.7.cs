@@ -118,14 +118,12 @@ namespace V_Radio_II
             if (Setting.Length > 0 && Setting[0] == Convert.ToString(true))
                 CalleNix.CalleNixPaneButton_MouseClick(null, null);
             Setting = Read_Setting("WP.txt");
-            if (RememberPosition && Setting.Length > 0 && Setting[0].Split(',').Length == 2)
+            string[] XY = Setting.Length > 0 ? Setting[0].Split(',') : Setting;
+            int X, Y;
+            if (RememberPosition && XY.Length == 2 && int.TryParse(XY[0], out X) && int.TryParse(XY[1], out Y))
             {
-                int X, Y;
-                if (int.TryParse(Setting[0].Split(',')[0], out X) && int.TryParse(Setting[0].Split(',')[1], out Y))
-                {
-                    StartPosition = FormStartPosition.Manual;
-                    Location = new Point(X, Y);
-                }
+                StartPosition = FormStartPosition.Manual;
+                Location = new Point(X, Y);
             }
             Setting = Read_Setting("LRL.txt");
             if (Setting.Length > 0)

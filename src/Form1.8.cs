@@ -99,7 +99,7 @@ namespace V_Radio_II
                 case "hot":
                     CalleNixData.HotStation = Read_Station(Argument);
                     CalleNixData.HotStationImage = null;
-                    Download_Station_Image(CalleNixData.HotStation.Name, -1);
+                    Download_Station_Image(CalleNixData.HotStation.Name, ImageDownload_DownloadDataCompleted, -1);
                     CalleNix.Paint_WhatsHot_Elements(CalleNix.HotMStatus, false, false);
                     Banner.Update_Interface();
                     break;
@@ -109,7 +109,7 @@ namespace V_Radio_II
                         int i = int.Parse(Part[0]);
                         CalleNixData.FeaturedStation[i] = Read_Station(Part[1]);
                         CalleNixData.FeaturedStationImage[i] = null;
-                        Download_Station_Image(CalleNixData.FeaturedStation[i].Name, i);
+                        Download_Station_Image(CalleNixData.FeaturedStation[i].Name, ImageDownload_DownloadDataCompleted, i);
                         CalleNix.Update_Featured_Interface(i, CalleNix.MStatus[i], false);
                         Banner.Update_Interface();
                         break;
@@ -181,10 +181,10 @@ namespace V_Radio_II
             return Rlist;
         }
 
-        private void Download_Station_Image(string Name, int UserState)
+        private void Download_Station_Image(string Name, DownloadDataCompletedEventHandler Completed, object UserState)
         {
             WebClient wc = new WebClient();
-            wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(ImageDownload_DownloadDataCompleted);
+            wc.DownloadDataCompleted += Completed;
             wc.DownloadDataAsync(new Uri("http://www.stationdirectory.example/Stations/" + Name + ".png"), UserState);
         }
 
@@ -205,9 +205,7 @@ namespace V_Radio_II
                 Args.ClickID = ID;
                 Args.ImageID = i;
                 Args.Rlist = Rlist;
-                WebClient wc = new WebClient();
-                wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(BrowserImage_DownloadDataCompleted);
-                wc.DownloadDataAsync(new Uri("http://www.stationdirectory.example/Stations/" + Rlist.Station_List[i].Name + ".png"), Args);
+                Download_Station_Image(Rlist.Station_List[i].Name, BrowserImage_DownloadDataCompleted, Args);
             }
 
             if (CalleNix.CatBrowser.is_Search_Mode == (Mode == 1))

@@ -169,9 +169,8 @@ namespace StandIns
             }
             List<string> stations = new List<string>();
             bool inside = false;
-            foreach (string raw in File.ReadAllLines(Path.Combine(Path.Combine(DataDir, "Radiolists"), name + ".rls"), Latin1))
+            foreach (string line in Read_Lines(Path.Combine(Path.Combine(DataDir, "Radiolists"), name + ".rls")))
             {
-                string line = raw.Trim();
                 if (line == "[stations]")
                 {
                     inside = true;
@@ -180,7 +179,7 @@ namespace StandIns
                 {
                     inside = false;
                 }
-                else if (inside && line != "")
+                else if (inside)
                 {
                     stations.Add(line);
                 }
