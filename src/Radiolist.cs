@@ -42,7 +42,7 @@ namespace V_Radio_II
         {
 			if (File.Exists(RlistPath))
 			{
-				for (int i = 0; i < 50; i++)
+				for (int i = 0; i < Station_List.Length; i++)
 				{
 					Station_List[i] = null;
 				}
@@ -85,7 +85,7 @@ namespace V_Radio_II
 									}
 									counter++;
 								}
-								if (StationsCount == 50)
+								if (StationsCount == Station_List.Length)
 								{
 									break;
 								}
@@ -112,7 +112,7 @@ namespace V_Radio_II
         public int Locate_Station(string name)
         {
             if (Station_List == null) return -1;
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < Station_List.Length; i++)
             {
                 if (Station_List[i] == null)
                 {

@@ -117,6 +117,17 @@ namespace V_Radio_II.Tests
         }
 
         [Fact]
+        public void A_Radiolist_Holding_Fewer_Than_Fifty_Loads_As_Many_As_It_Holds()
+        {
+            TestEnv.Work_Folder();
+            Write_Radiolist("Small", "Seine Pop,http://s.example/1,", "Olive Radio,http://s.example/2,", "Dead Air,http://s.example/3,");
+            Radiolist list = new Radiolist("Small", "", 2);
+            list.Load_Stations("Stations/Radiolists/Small.rls");
+            Assert.Equal(2, list.StationsCount);
+            Assert.Equal(-1, list.Locate_Station("Dead Air"));
+        }
+
+        [Fact]
         public void The_Slide_Bar_Moves_With_The_Buttons_The_Arrow_Keys_And_The_Wheel()
         {
             Form1 form = Start_With_Radiolist();
