@@ -297,7 +297,10 @@ namespace V_Radio_II
                 for (int i = 0; i < Favorite.StationsCount; i++)
                     if (Favorite.Station_List[i] != null && System.IO.File.Exists(loc + "Images/" + Favorite.Station_List[i].Name + ".png") &&
                         Is_Inside_Folder(loc + "Images/", loc + "Images/" + Favorite.Station_List[i].Name + ".png"))
-                        Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(loc + "Images/" + Favorite.Station_List[i].Name + ".png"));
+                        using (System.Drawing.Bitmap FileImage = new System.Drawing.Bitmap(loc + "Images/" + Favorite.Station_List[i].Name + ".png"))
+                            Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(FileImage));
+                    else if (Favorite.Station_List[i] != null)
+                        Images.Images.Add(Favorite.Station_List[i].Name, MainForm.Make_Station_Image(new System.Drawing.Size(125, 125), Favorite.Station_List[i].Name));
 
                 Update_TrayList();
                 Update_Interface();
@@ -321,7 +324,8 @@ namespace V_Radio_II
                         {
                             System.IO.File.Delete(file);
                             StationImage.Save(file);
-                            Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(file));
+                            using (System.Drawing.Bitmap FileImage = new System.Drawing.Bitmap(file))
+                                Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(FileImage));
                         }
                         else
                             Images.Images.Add(Favorite.Station_List[i].Name, StationImage);
@@ -361,6 +365,7 @@ namespace V_Radio_II
                             string oldFile = loc + Favorite.Station_List[i].Name + ".png";
                             if (Is_Inside_Folder(loc, oldFile))
                                 System.IO.File.Delete(oldFile);
+                            Images.Images.RemoveByKey(Favorite.Station_List[i].Name);
 
                             Favorite.Station_List[i] = new Station(NewFavorite);
 
@@ -369,7 +374,8 @@ namespace V_Radio_II
                             {
                                 System.IO.File.Delete(file);
                                 StationImage.Save(file);
-                                Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(file));
+                                using (System.Drawing.Bitmap FileImage = new System.Drawing.Bitmap(file))
+                                    Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(FileImage));
                             }
                             else
                                 Images.Images.Add(Favorite.Station_List[i].Name, StationImage);
@@ -530,7 +536,7 @@ namespace V_Radio_II
                         MainForm.Set_Info((i + curPosition + 1).ToString() + "/" + Favorite.StationsCount.ToString(),
                                           Form1.InfoStyle.ListenTo,
                                           Favorite.Station_List[i + curPosition]);
-                        MainForm.InfoImage = Images.Images[i + curPosition];
+                        MainForm.InfoImage = Images.Images[Favorite.Station_List[i + curPosition].Name];
                         MainForm.Paint_ActiveStation(MainForm.axWindowsMediaPlayer1.playState);
                     }
                     else if (MainForm.ActiveStation != null)

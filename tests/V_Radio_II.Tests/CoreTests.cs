@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using WMPLib;
 using Xunit;
@@ -244,6 +245,58 @@ namespace V_Radio_II.Tests
                 form.FavoriteMenu.Remove_Favorite(0);
                 Assert.DoesNotContain(File.ReadAllLines("Stations/Favorites/Favorites.rls"), line => line.StartsWith("Seine Pop"));
                 Assert.False(form.TrayFavoritesMenu.Available);
+            }
+            finally
+            {
+                TestEnv.Close_Form(form);
+            }
+        }
+
+        private static Bitmap Solid(Color color)
+        {
+            Bitmap image = new Bitmap(8, 8);
+            using (Graphics g = Graphics.FromImage(image))
+                g.Clear(color);
+            return image;
+        }
+
+        private static void Write_Favourites(params string[] stations)
+        {
+            Directory.CreateDirectory("Stations/Favorites/Images");
+            File.WriteAllLines("Stations/Favorites/Favorites.rls", new[] { "[stations]" }.Concat(stations).Concat(new[] { "[end]" }));
+        }
+
+        [Fact]
+        public void A_Favourite_Without_An_Image_File_Is_Shown()
+        {
+            TestEnv.Work_Folder();
+            Write_Favourites("Seine Pop,http://streams.stationdirectory.example/seinepop,");
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                Assert.NotNull(form.FavoriteMenu.FavoriteBox[0].Image);
+            }
+            finally
+            {
+                TestEnv.Close_Form(form);
+            }
+        }
+
+        [Fact]
+        public void An_Updated_Favourite_Shows_Its_New_Image()
+        {
+            TestEnv.Work_Folder();
+            Write_Favourites("Seine Pop,http://old.example/seinepop,", "Olive Radio,http://streams.stationdirectory.example/oliveradio,");
+            Solid(Color.Green).Save("Stations/Favorites/Images/Seine Pop.png");
+            Solid(Color.Blue).Save("Stations/Favorites/Images/Olive Radio.png");
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                TestEnv.Answer_MessageBoxes(DialogResult.Yes);
+                Assert.True(form.FavoriteMenu.Add_Favorite(new Station("Seine Pop", "http://streams.stationdirectory.example/seinepop", ""), Solid(Color.Red)));
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)form.FavoriteMenu.FavoriteBox[0].Image).GetPixel(30, 30).ToArgb());
+                form.FavoriteMenu.FavoritesBox_MouseEnter(form.FavoriteMenu.FavoriteBox[0], EventArgs.Empty);
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)form.InfoImage).GetPixel(30, 30).ToArgb());
             }
             finally
             {
