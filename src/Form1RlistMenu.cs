@@ -212,11 +212,13 @@ namespace V_Radio_II
                             return;
                         try
                         {
-                            if (!MainForm.StationImages.Images.ContainsKey(Rlist[Local_SelectedIndex].Station_List[Station].Name))
-                                if (File.Exists("Stations/Images/" + Rlist[Local_SelectedIndex].Name + "/" + Rlist[Local_SelectedIndex].Station_List[Station].Name + ".png"))
-                                    MainForm.StationImages.Images.Add(Rlist[Local_SelectedIndex].Station_List[Station].Name, Image.FromFile("Stations/Images/" + Rlist[Local_SelectedIndex].Name + "/" + Rlist[Local_SelectedIndex].Station_List[Station].Name + ".png"));
+                            // The image is added to the list on the UI thread, in Load_Images_Progress
+                            Image StationImage = null;
+                            if (File.Exists("Stations/Images/" + Rlist[Local_SelectedIndex].Name + "/" + Rlist[Local_SelectedIndex].Station_List[Station].Name + ".png"))
+                                using (Image FileImage = Image.FromFile("Stations/Images/" + Rlist[Local_SelectedIndex].Name + "/" + Rlist[Local_SelectedIndex].Station_List[Station].Name + ".png"))
+                                    StationImage = new Bitmap(FileImage);
                             StationsCount--;
-                            ((BackgroundWorker)sender).ReportProgress(Station);
+                            ((BackgroundWorker)sender).ReportProgress(Station, new object[] { Rlist[Local_SelectedIndex].Station_List[Station].Name, StationImage, Local_CurID });
                         }
                         catch { }
                 }
@@ -233,6 +235,9 @@ namespace V_Radio_II
                 |  to performe faster with less delay.          |
                 ≡===============================================≡
                 */
+                object[] Loaded = (object[])e.UserState;
+                if (Loaded[1] != null && (ushort)Loaded[2] == CurID && !MainForm.StationImages.Images.ContainsKey((string)Loaded[0]))
+                    MainForm.StationImages.Images.Add((string)Loaded[0], (Image)Loaded[1]);
                 int FirstBox = MainForm.Slidebar.FirstInList;
                 if (e.ProgressPercentage >= FirstBox && e.ProgressPercentage < FirstBox + MainForm.Slidebar.BoxN)
                     MainForm.Slidebar.Update_Interface();
