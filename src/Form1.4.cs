@@ -193,9 +193,7 @@ namespace V_Radio_II
 
             void Downloader_DownloadDataCompleted(object sender, System.Net.DownloadDataCompletedEventArgs e)
             {
-                StateMutex.WaitOne();
-                ((StateArgs)e.UserState).Rlist.Remaining_Images--;
-                StateMutex.ReleaseMutex();
+                ((WebClient)sender).Dispose();
 
                 if (e.Error == null && e.Result != null && (e.Result.Length != 0))
                 {
@@ -205,6 +203,10 @@ namespace V_Radio_II
                     if (Is_Inside_Folder("Stations/Images/", file))
                         System.IO.File.WriteAllBytes(file, e.Result);
                 }
+
+                StateMutex.WaitOne();
+                ((StateArgs)e.UserState).Rlist.Remaining_Images--;
+                StateMutex.ReleaseMutex();
             }
         }
 
@@ -777,9 +779,9 @@ namespace V_Radio_II
             private string Get_Time(System.DateTime StationTime)
             {
                 string ret = "";
-                if (StationTime.DayOfYear == System.DateTime.Now.DayOfYear)
+                if (StationTime.Date == System.DateTime.Now.Date)
                     ret += "Today @ ";
-                else if (StationTime.DayOfYear == System.DateTime.Now.DayOfYear - 1)
+                else if (StationTime.Date == System.DateTime.Now.Date.AddDays(-1))
                     ret += "Yesterday @ ";
                 else
                     ret += StationTime.Day + "/" + StationTime.Month + " @ ";

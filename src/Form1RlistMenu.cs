@@ -368,7 +368,11 @@ namespace V_Radio_II
                                     new SolidBrush(Color.Aquamarine),
                                     5,
                                     1);
+                g.Dispose();
+                Image Old = RlistBox[i].Image;
                 RlistBox[i].Image = I;
+                if (Old != null)
+                    Old.Dispose();
             }
 
             public override void Update_Interface()

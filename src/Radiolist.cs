@@ -106,8 +106,11 @@ namespace V_Radio_II
 		public void Load_Statistics()
 		{
             for (int i = 0; i < StationsCount; i++)
-                if(Station_List[i] != null)
-				    Station_List[i].Load_Statistics();
+            {
+                Station S = Station_List[i];
+                if(S != null)
+				    S.Load_Statistics();
+            }
 		}
         public int Locate_Station(string name)
         {
