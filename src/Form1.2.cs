@@ -593,6 +593,7 @@ namespace V_Radio_II
         }
         private void PostFBButton_Click(object sender, EventArgs e)
         {
+            if (ActiveStation == null) return;
             FacebookLoginDialog fbLDialog = new FacebookLoginDialog(AppId, extendedPermissions);
             fbLDialog.ShowDialog();
             DisplayAppropriateMessage(fbLDialog.FacebookOAuthResult);

@@ -70,6 +70,32 @@ namespace V_Radio_II.Tests
         }
 
         [Fact]
+        public void Post_On_Facebook_Without_A_Station_Opens_No_Post_Form()
+        {
+            TestEnv.Work_Folder();
+            Form1 form = TestEnv.Start_Form();
+            Timer logIn = new Timer { Interval = 100 };
+            logIn.Tick += delegate
+            {
+                foreach (FacebookLoginDialog dialog in Application.OpenForms.OfType<FacebookLoginDialog>().ToList())
+                    dialog.AcceptButton.PerformClick();
+            };
+            try
+            {
+                logIn.Start();
+                TestEnv.Call(form, "PostFBButton_Click", null, EventArgs.Empty);
+                Assert.Empty(Application.OpenForms.OfType<Form4>());
+            }
+            finally
+            {
+                logIn.Dispose();
+                foreach (Form4 post in Application.OpenForms.OfType<Form4>().ToList())
+                    post.Dispose();
+                TestEnv.Close_Form(form);
+            }
+        }
+
+        [Fact]
         public void Friends_Wall_Without_A_Friend_Is_Refused()
         {
             string folder;
