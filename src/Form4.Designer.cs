@@ -95,7 +95,8 @@ namespace V_Radio_II
 
         void fb_GetCompleted(object sender, FacebookApiEventArgs e)
         {
-            myfriends = e.GetResultData();
+            if (e.Error == null)
+                myfriends = e.GetResultData();
         }
 
         private void friendsWall_CheckedChanged(object sender, EventArgs e)

@@ -96,6 +96,31 @@ namespace V_Radio_II.Tests
         }
 
         [Fact]
+        public void A_Failed_Friend_List_Leaves_The_List_Empty()
+        {
+            TestEnv.Work_Folder();
+            TestEnv.Start_Web();
+            Form1 form = TestEnv.Start_Form();
+            form.Set_Active_Station(new Station("Seine Pop", "http://streams.stationdirectory.example/seinepop", ""), null);
+            FacebookClient refused = new FacebookClient("");
+            Form4 post = new Form4(refused, form);
+            try
+            {
+                post.Show();
+                bool answered = false;
+                refused.GetCompleted += delegate { answered = true; };
+                Assert.True(TestEnv.Pump_Until(() => answered), "The failed request's error escaped Form4's GetCompleted handler.");
+                TestEnv.Call(post, "FriendList_Click", post.FriendList, EventArgs.Empty);
+                Assert.Empty(post.FriendList.Items);
+            }
+            finally
+            {
+                post.Dispose();
+                TestEnv.Close_Form(form);
+            }
+        }
+
+        [Fact]
         public void Friends_Wall_Without_A_Friend_Is_Refused()
         {
             string folder;
