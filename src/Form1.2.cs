@@ -597,6 +597,7 @@ namespace V_Radio_II
             FacebookLoginDialog fbLDialog = new FacebookLoginDialog(AppId, extendedPermissions);
             fbLDialog.ShowDialog();
             DisplayAppropriateMessage(fbLDialog.FacebookOAuthResult);
+            fbLDialog.Dispose();
         }
         private void FB_MouseClick(object sender, MouseEventArgs e)
         {
