@@ -262,7 +262,7 @@ namespace V_Radio_II
                 // Filter Results
                 int i = 0, j;
                 while (i < strSource.Length && strSource[i++] != '>') ;
-                j = i;
+                j = i - 1;
                 while (j < strSource.Length && strSource[++j] != '<') ;
                 strSource = strSource.Substring(i, j - i);
                 Status.Success = true;
@@ -299,7 +299,7 @@ namespace V_Radio_II
                     while (i < strSource.Length   && strSource[i++] != '>') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '<');
                 strSource = strSource.Substring(i, k - i);
                 Status.Success = true;
@@ -337,7 +337,7 @@ namespace V_Radio_II
                     while (i < strSource.Length && strSource[i++] != '>') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '<');
                 strSong = strSource.Substring(i, k - i);
                 j = 0;
@@ -346,7 +346,7 @@ namespace V_Radio_II
                     while (i < strSource.Length && strSource[i++] != '>') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '<');
                 strArtist = strSource.Substring(i, k - i);
                 Status.Success = true;
@@ -384,10 +384,10 @@ namespace V_Radio_II
                     while (i < strSource.Length && strSource[i++] != '|') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '|') ;
                 strSong = strSource.Substring(i, k - i);
-                i = k = k + 1;
+                i = k + 1;
                 while (k < strSource.Length && strSource[++k] != '|') ;
                 strArtist = strSource.Substring(i, k - i);
                 Status.Success = true;
@@ -429,7 +429,7 @@ namespace V_Radio_II
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         // Get time
-                        for (j = i; ++j < strSource.Length && strSource[j] != '<'; ) ;
+                        for (j = i - 1; ++j < strSource.Length && strSource[j] != '<'; ) ;
                         Status.NowPlaying = strSource.Substring(i, j - i);
                         Status.Success = true;
                         break;
@@ -471,7 +471,7 @@ namespace V_Radio_II
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         // Get song
-                        for (j = i; ++j < strSource.Length && strSource[j] != '<'; ) ;
+                        for (j = i - 1; ++j < strSource.Length && strSource[j] != '<'; ) ;
                         string strSong = strSource.Substring(i, j - i);
                         i = j;
                         // Find ">" * 5
@@ -481,7 +481,7 @@ namespace V_Radio_II
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         // Get artist
-                        for (j = i; ++j < strSource.Length && strSource[j] != '<'; ) ;
+                        for (j = i - 1; ++j < strSource.Length && strSource[j] != '<'; ) ;
                         string strArtist = strSource.Substring(i, j - i);
                         Status.Success = true;
                         Status.NowPlaying = strArtist + " - " + strSong;
@@ -562,13 +562,13 @@ namespace V_Radio_II
                     if (strSource[i] == 'a' && i + 6 < strSource.Length && strSource.Substring(i, 6) == "artist")
                     {
                         i += 9;
-                        j = i;
+                        j = i - 1;
                         while (++j < strSource.Length && strSource[j] != '"');
                         string strArtist = strSource.Substring(i, j - i);
                         i = j;
                         while (++i + 5 < strSource.Length && strSource.Substring(i, 5) != "title");
                         i += 8;
-                        j = i;
+                        j = i - 1;
                         while (++j < strSource.Length && strSource[j] != '"') ;
                         string strSong = strSource.Substring(i, j - i);
                         Status.NowPlaying = strArtist + " - " + strSong;
