@@ -142,8 +142,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr1 = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr1.ReadLine();
-                res.Close();
+                string strSource;
+                try { strSource = sr1.ReadLine(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -191,8 +192,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -255,8 +257,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -288,8 +291,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -325,8 +329,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -372,8 +377,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -413,8 +419,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -456,8 +463,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -509,8 +517,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -551,8 +560,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
