@@ -142,8 +142,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr1 = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr1.ReadLine();
-                res.Close();
+                string strSource;
+                try { strSource = sr1.ReadLine(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -191,8 +192,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -255,14 +257,15 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
                 int i = 0, j;
                 while (i < strSource.Length && strSource[i++] != '>') ;
-                j = i;
+                j = i - 1;
                 while (j < strSource.Length && strSource[++j] != '<') ;
                 strSource = strSource.Substring(i, j - i);
                 Status.Success = true;
@@ -288,8 +291,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -299,7 +303,7 @@ namespace V_Radio_II
                     while (i < strSource.Length   && strSource[i++] != '>') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '<');
                 strSource = strSource.Substring(i, k - i);
                 Status.Success = true;
@@ -325,8 +329,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -337,7 +342,7 @@ namespace V_Radio_II
                     while (i < strSource.Length && strSource[i++] != '>') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '<');
                 strSong = strSource.Substring(i, k - i);
                 j = 0;
@@ -346,7 +351,7 @@ namespace V_Radio_II
                     while (i < strSource.Length && strSource[i++] != '>') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '<');
                 strArtist = strSource.Substring(i, k - i);
                 Status.Success = true;
@@ -372,8 +377,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -384,10 +390,10 @@ namespace V_Radio_II
                     while (i < strSource.Length && strSource[i++] != '|') ;
                     ++j;
                 }
-                k = i;
+                k = i - 1;
                 while (k < strSource.Length && strSource[++k] != '|') ;
                 strSong = strSource.Substring(i, k - i);
-                i = k = k + 1;
+                i = k + 1;
                 while (k < strSource.Length && strSource[++k] != '|') ;
                 strArtist = strSource.Substring(i, k - i);
                 Status.Success = true;
@@ -413,8 +419,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -429,7 +436,7 @@ namespace V_Radio_II
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         // Get time
-                        for (j = i; ++j < strSource.Length && strSource[j] != '<'; ) ;
+                        for (j = i - 1; ++j < strSource.Length && strSource[j] != '<'; ) ;
                         Status.NowPlaying = strSource.Substring(i, j - i);
                         Status.Success = true;
                         break;
@@ -456,8 +463,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -471,7 +479,7 @@ namespace V_Radio_II
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         // Get song
-                        for (j = i; ++j < strSource.Length && strSource[j] != '<'; ) ;
+                        for (j = i - 1; ++j < strSource.Length && strSource[j] != '<'; ) ;
                         string strSong = strSource.Substring(i, j - i);
                         i = j;
                         // Find ">" * 5
@@ -481,7 +489,7 @@ namespace V_Radio_II
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         while (i < strSource.Length && strSource[i++] != '>') ;
                         // Get artist
-                        for (j = i; ++j < strSource.Length && strSource[j] != '<'; ) ;
+                        for (j = i - 1; ++j < strSource.Length && strSource[j] != '<'; ) ;
                         string strArtist = strSource.Substring(i, j - i);
                         Status.Success = true;
                         Status.NowPlaying = strArtist + " - " + strSong;
@@ -509,8 +517,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -551,8 +560,9 @@ namespace V_Radio_II
                 req.Timeout = 2500;
                 System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream());
-                string strSource = sr.ReadToEnd();
-                res.Close();
+                string strSource;
+                try { strSource = sr.ReadToEnd(); }
+                finally { res.Close(); }
                 req = null;
                 res = null;
                 // Filter Results
@@ -562,13 +572,13 @@ namespace V_Radio_II
                     if (strSource[i] == 'a' && i + 6 < strSource.Length && strSource.Substring(i, 6) == "artist")
                     {
                         i += 9;
-                        j = i;
+                        j = i - 1;
                         while (++j < strSource.Length && strSource[j] != '"');
                         string strArtist = strSource.Substring(i, j - i);
                         i = j;
                         while (++i + 5 < strSource.Length && strSource.Substring(i, 5) != "title");
                         i += 8;
-                        j = i;
+                        j = i - 1;
                         while (++j < strSource.Length && strSource[j] != '"') ;
                         string strSong = strSource.Substring(i, j - i);
                         Status.NowPlaying = strArtist + " - " + strSong;
