@@ -301,7 +301,7 @@ namespace V_Radio_II
             {
                 if (e.Button != MouseButtons.Left) { return; }
                 int i = Get_ResBoxI(sender);
-                if (ResultsN > i && Result[i + curPosition] != null)
+                if (!Bw.IsBusy && ResultsN > i && Result[i + curPosition] != null)
                 {
                     MainForm.Set_Active_Station(Result[i + curPosition], Images.Images[Result[i + curPosition].Name]);
                 }
@@ -343,7 +343,7 @@ namespace V_Radio_II
                         defaultAlpha = 192;
                     }
                     g.FillRectangle(new SolidBrush(Color.FromArgb(defaultAlpha, 95, 85, 125)), 0, 0, img.Width, img.Height);
-                    if (ResultsN > i + curPosition)
+                    if (!Bw.IsBusy && ResultsN > i + curPosition)//the worker fills the results until it completes
                     {
                         if (Result[i + curPosition] != null)
                         {
@@ -404,7 +404,7 @@ namespace V_Radio_II
             }
             public override void Scroll_List(int Step)
             {
-                if (ResultsN < ResultBoxN) { return; }
+                if (Bw.IsBusy || ResultsN < ResultBoxN) { return; }
                 bool needupdate = false;
                 for (; Step > 0 && curPosition != 0; Step--)
                 {

@@ -271,10 +271,17 @@ namespace V_Radio_II.Tests
                 Assert.True(form.SearchBox.Visible);
                 TestEnv.Call(form, "SearchBox_GotFocus", form.SearchBox, EventArgs.Empty);
                 form.SearchBox.Text = "montmartre";
+                System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)TestEnv.Field(form.Search, "Bw");
                 Station[] results = null;
-                Assert.True(TestEnv.Pump_Until(() => (results = (Station[])TestEnv.Field(form.Search, "Result")) != null && results[0] != null));
+                Assert.True(TestEnv.Pump_Until(() => !worker.IsBusy && (results = (Station[])TestEnv.Field(form.Search, "Result"))[0] != null));
                 Assert.Equal("Radio Montmartre", results[0].Name);
                 PictureBox[] boxes = (PictureBox[])TestEnv.Field(form.Search, "ResultBox");
+                form.Search.ResultBox_MouseClick(boxes[0], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Equal("Radio Montmartre", form.ActiveStation.Name);
+
+                // While the next search runs (its results not yet handed to the window), the boxes still show these.
+                form.SearchBox.Text = "seine pop";
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Array.FindIndex((Station[])TestEnv.Field(form.Search, "Result"), s => s != null && s.Name == "Seine Pop") == 0, 10000));
                 form.Search.ResultBox_MouseClick(boxes[0], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.Equal("Radio Montmartre", form.ActiveStation.Name);
             }
