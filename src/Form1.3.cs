@@ -169,7 +169,10 @@ namespace V_Radio_II
                 if (FavoriteBoxMenu.SourceControl == FavoriteMenu.FavoriteBox[IndexI])
                 {
                     if (FavoriteMenu.curPosition + IndexI >= FavoriteMenu.Favorite.StationsCount)
+                    {
+                        e.Cancel = true;//an emptied box keeps this menu, but it holds no station
                         return;
+                    }
                     if (string.IsNullOrWhiteSpace(FavoriteMenu.Favorite.Station_List[FavoriteMenu.curPosition + IndexI].Website))
                         WebsiteFavButton.Visible = false;
                     else

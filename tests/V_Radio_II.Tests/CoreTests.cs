@@ -233,6 +233,10 @@ namespace V_Radio_II.Tests
                 form.FavoriteMenu.Remove_Favorite(0);
                 Assert.DoesNotContain(File.ReadAllLines("Stations/Favorites/Favorites.rls"), line => line.StartsWith("Seine Pop"));
                 Assert.False(form.TrayFavoritesMenu.Available);
+                // A right-click (WM_RBUTTONUP) on the emptied box, which keeps its menu: the items would act on a station that is gone.
+                PictureBox box = form.FavoriteMenu.FavoriteBox[0];
+                TestEnv.Call(box, "WndProc", Message.Create(box.Handle, 0x205, IntPtr.Zero, (IntPtr)0x50005));
+                Assert.False(form.FavoriteBoxMenu.Visible);
             }
             finally
             {
