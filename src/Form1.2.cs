@@ -245,7 +245,7 @@ namespace V_Radio_II
             OptionsButton_MouseClick(sender, me);
         }
         private void TrayExitButton_Click(object sender, EventArgs e)
-        {this.Dispose();}
+        {this.Close();}
         private void ActiveStationImage_MouseMove(object sender, MouseEventArgs e)
         {
             if (ActiveStation == null) return;
