@@ -143,11 +143,15 @@ namespace V_Radio_II
                         img = new Bitmap(MainForm.StationBorderSmall.Images["StationBorder"]);
                     }
                     Graphics g = Graphics.FromImage(img);
-                    g.FillRectangle(new SolidBrush(Color.White), ImageRectangle);
+                    g.FillRectangle(Brushes.White, ImageRectangle);
                     g.DrawImage(OrigImage, ImageRectangle);
+                    g.Dispose();
+                    if (!is_Mouse_Over[i]) { OrigImage.Dispose(); }//else it is shown as the InfoImage
                     int prewCenter = StationImage[i].Left + StationImage[i].Width/2;
                     StationImage[i].Size = new Size(img.Width, img.Height);
+                    Image OldImg = StationImage[i].Image;
                     StationImage[i].Image = img;
+                    if (OldImg != null) { OldImg.Dispose(); }
                     StationImage[i].Location = new Point(prewCenter-StationImage[i].Width/2, MainForm.SlidePrevious.Top + (MainForm.SlidePrevious.Height - img.Height) / 2);
                     StationImage[i].Visible = true;
                 }
@@ -320,7 +324,10 @@ namespace V_Radio_II
                 {
                     try
                     {
-                        Images.Images.Add(Result[i].Name, Image.FromFile("Stations/Images/" + ResultList[i].Name + "/" + Result[i].Name + ".png"));
+                        using (Image FileImage = Image.FromFile("Stations/Images/" + ResultList[i].Name + "/" + Result[i].Name + ".png"))
+                        {
+                            Images.Images.Add(Result[i].Name, new Bitmap(FileImage));//a copy, so that the file is let go
+                        }
                     }
                     catch
                     {
@@ -479,7 +486,7 @@ namespace V_Radio_II
             {
                 curPosition = 0;
                 Scroll_List(0);
-                if (e.Cancelled)
+                if (e.Cancelled || e.Error != null)
                 {
                     MessageBox.Show("Search Error!");
                 }
@@ -673,7 +680,7 @@ namespace V_Radio_II
             {
                 if (Char1 == Char2) { return true; }//Yeeees! we did it!!
                 if ((Char1 >= 'A' && Char1 <= 'Z') && Char1 + +32 == Char2) { return true; }//More exceptions
-                if ((Char1 >= 'a' && Char2 <= 'z') && Char1 - 32 == Char2) { return true; }//Less exceptions
+                if ((Char1 >= 'a' && Char1 <= 'z') && Char1 - 32 == Char2) { return true; }//Less exceptions
                 return false;//Even with the exceptions could not match
             }
             #endregion
