@@ -286,14 +286,20 @@ namespace V_Radio_II
                 if (font.Size == 13)
                 {
                     Name = Name.Substring(0, Name.Length - 1);
+                    font.Dispose();
                     font = new Font("Verdana", 16);
                 }
+                Font BiggerFont = font;
                 font = new Font("Verdana", font.Size - 1, FontStyle.Regular, GraphicsUnit.Pixel);
+                BiggerFont.Dispose();
                 size = g.MeasureString(Name, font);
             }
             while (size.Width > ImSize.Width);
-            g.DrawString(Name, font, new SolidBrush(Color.Black),
+            g.DrawString(Name, font, Brushes.Black,
                 (ImSize.Width - size.Width) / 2, (ImSize.Height - size.Height) / 2);
+            font.Dispose();
+            b.Dispose();
+            g.Dispose();
             return I;
         }
 
