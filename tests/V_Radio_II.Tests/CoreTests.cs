@@ -245,6 +245,10 @@ namespace V_Radio_II.Tests
                 form.FavoriteMenu.Remove_Favorite(0);
                 Assert.DoesNotContain(File.ReadAllLines("Stations/Favorites/Favorites.rls"), line => line.StartsWith("Seine Pop"));
                 Assert.False(form.TrayFavoritesMenu.Available);
+                // A right-click (WM_RBUTTONUP) on the emptied box, which keeps its menu: the items would act on a station that is gone.
+                PictureBox box = form.FavoriteMenu.FavoriteBox[0];
+                TestEnv.Call(box, "WndProc", Message.Create(box.Handle, 0x205, IntPtr.Zero, (IntPtr)0x50005));
+                Assert.False(form.FavoriteBoxMenu.Visible);
             }
             finally
             {
@@ -335,10 +339,17 @@ namespace V_Radio_II.Tests
                 Assert.True(form.SearchBox.Visible);
                 TestEnv.Call(form, "SearchBox_GotFocus", form.SearchBox, EventArgs.Empty);
                 form.SearchBox.Text = "montmartre";
+                System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)TestEnv.Field(form.Search, "Bw");
                 Station[] results = null;
-                Assert.True(TestEnv.Pump_Until(() => (results = (Station[])TestEnv.Field(form.Search, "Result")) != null && results[0] != null));
+                Assert.True(TestEnv.Pump_Until(() => !worker.IsBusy && (results = (Station[])TestEnv.Field(form.Search, "Result"))[0] != null));
                 Assert.Equal("Radio Montmartre", results[0].Name);
                 PictureBox[] boxes = (PictureBox[])TestEnv.Field(form.Search, "ResultBox");
+                form.Search.ResultBox_MouseClick(boxes[0], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Equal("Radio Montmartre", form.ActiveStation.Name);
+
+                // While the next search runs (its results not yet handed to the window), the boxes still show these.
+                form.SearchBox.Text = "seine pop";
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Array.FindIndex((Station[])TestEnv.Field(form.Search, "Result"), s => s != null && s.Name == "Seine Pop") == 0, 10000));
                 form.Search.ResultBox_MouseClick(boxes[0], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.Equal("Radio Montmartre", form.ActiveStation.Name);
             }
