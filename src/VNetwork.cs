@@ -965,17 +965,19 @@ namespace V_Radio_II
             {
                 if (EmailBox.Text[i] == '.')
                 {
-                    if (atMode == 1 && cnt > 1)
+                    if (atMode != 0 && cnt > 1)
                     {
                         atMode = 2;
                         cnt = 0;
                     }
+                    else if (atMode == 0 && cnt > 0 && EmailBox.Text[i - 1] != '.')
+                        cnt++;
                     else
                         return false;
                 }
                 else if (EmailBox.Text[i] == '@')
                 {
-                    if (atMode == 0 && cnt > 1)
+                    if (atMode == 0 && cnt > 1 && EmailBox.Text[i - 1] != '.')
                     {
                         atMode = 1;
                         cnt = 0;
@@ -983,6 +985,8 @@ namespace V_Radio_II
                     else
                         return false;
                 }
+                else if (atMode == 0 && (EmailBox.Text[i] == '-' || EmailBox.Text[i] == '_'))
+                    cnt++;
                 else if (EmailBox.Text[i] >= 'a' && EmailBox.Text[i] <= 'z')
                     cnt++;
                 else if (EmailBox.Text[i] >= 'A' && EmailBox.Text[i] <= 'Z')

@@ -233,7 +233,7 @@ namespace V_Radio_II.Tests
 
         [Theory]
         [InlineData("A", "anna@mail.example", "A message long enough to go.", "Please enter a valid name!")]
-        [InlineData("Anna", "anna.b@mail.example", "A message long enough to go.", "The email address seems to be invalid!")]
+        [InlineData("Anna", "anna..b@mail.example", "A message long enough to go.", "The email address seems to be invalid!")]
         [InlineData("Anna", "anna@mail.example", "Too short.", "The message you are trying to send is too short!")]
         public void The_Help_Pane_Refuses_A_Bad_Name_Email_Or_Message(string name, string email, string message, string shown)
         {
@@ -245,6 +245,22 @@ namespace V_Radio_II.Tests
                 Fill_Help(form, name, email, message);
                 TestEnv.Call(form.CalleNix, "HelpButtonBox_MouseClick", TestEnv.Field(form.CalleNix, "SendMsgBox"), null);
                 Assert.Equal(new[] { shown }, TestEnv.Shown_Messages());
+            }
+            finally
+            {
+                TestEnv.Close_Form(form);
+            }
+        }
+
+        [Fact]
+        public void The_Help_Pane_Takes_An_Address_With_Dots_Hyphens_And_Underscores()
+        {
+            TestEnv.Work_Folder();
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                ((TextBox)TestEnv.Field(form.CalleNix, "EmailBox")).Text = "anna.b-c_d@mail.co.example";
+                Assert.True((bool)TestEnv.Call(form.CalleNix, "Email_Is_Valid"));
             }
             finally
             {
