@@ -193,7 +193,9 @@ namespace V_Radio_II
             }
             catch
             {
-                client.Client.Disconnect(false);
+                TcpClient Broken = client;
+                if (Broken != null)
+                    Broken.Close();
                 client = null;
             }
         }

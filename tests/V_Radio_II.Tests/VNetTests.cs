@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -88,6 +90,31 @@ namespace V_Radio_II.Tests
             finally
             {
                 Finish(form);
+            }
+        }
+
+        [Fact]
+        public void A_Failed_Alive_Test_Closes_The_Connection()
+        {
+            TestEnv.Work_Folder();
+            TestEnv.Stop_VNet();
+            // a server that takes the connection and stays silent, so the client's read waits
+            TcpListener server = new TcpListener(IPAddress.Loopback, TestEnv.VNetPort);
+            server.Start();
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                Assert.True(TestEnv.Pump_Until(() => form.is_Connected_to_Callenix()));
+                Thread reader = (Thread)TestEnv.Field(form, "ConnectionThread");
+                ((TcpClient)TestEnv.Field(form, "client")).Client.Shutdown(SocketShutdown.Send);
+                TestEnv.Call(form, "ReconnectTimer_Tick", null, EventArgs.Empty);
+                Assert.True(reader.Join(5000));
+            }
+            finally
+            {
+                form.DisconnectButton_Click(null, null);
+                TestEnv.Close_Form(form);
+                server.Stop();
             }
         }
 
