@@ -98,6 +98,7 @@ namespace V_Radio_II
         {
             if (e.Button != MouseButtons.Left) return;
             int i = Get_ResBoxI(sender);
+            if (CalleNix.MainForm.CalleNixData.TopListenedStation[curMode] == null) return;
             if (MStat[i] == MouseStatus.OverFavorites)
             {   CalleNix.MainForm.FavoriteMenu.Add_Favorite(CalleNix.MainForm.CalleNixData.TopListenedStation[curMode][i + curPosition], CalleNix.MainForm.CalleNixData.TopListenedImage[curMode][i + curPosition]);
                 return;
@@ -120,7 +121,7 @@ namespace V_Radio_II
             else if (curMode == -1) curMode = 2;
 
             Update_Interface();
-            Scroll_List(CalleNix.MainForm.CalleNixData.TopListenedStation[curMode].Length);
+            Scroll_List(ModeN[curMode]);
         }
         private void TitleBox_MouseMove(object sender, MouseEventArgs e)
         {

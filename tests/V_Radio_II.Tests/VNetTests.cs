@@ -119,6 +119,27 @@ namespace V_Radio_II.Tests
         }
 
         [Fact]
+        public void The_Top_Listened_Pane_Ignores_Clicks_Before_Its_Lists_Arrive()
+        {
+            TestEnv.Work_Folder();
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                TopListened pane = form.CalleNix.Listened;
+                PictureBox box = ((PictureBox[])TestEnv.Field(pane, "ShowingBox"))[0];
+                MouseEventArgs onWebsite = new MouseEventArgs(MouseButtons.Left, 1, box.Width - 3, 5, 0);
+                TestEnv.Call(pane, "ShowingBox_MouseMove", box, onWebsite);
+                TestEnv.Call(pane, "ShowingBox_MouseClick", box, onWebsite);
+                TestEnv.Call(pane, "TitleBox_MouseClick", TestEnv.Field(pane, "TitleBox"), new MouseEventArgs(MouseButtons.Left, 1, 100, 5, 0));
+                Assert.Equal(1, pane.curMode);
+            }
+            finally
+            {
+                TestEnv.Close_Form(form);
+            }
+        }
+
+        [Fact]
         public void Browse_Lists_Radiolists_With_Flags_And_Shows_A_Lists_Stations_To_Play()
         {
             Form1 form = Start_Connected();
