@@ -170,8 +170,12 @@ namespace V_Radio_II
                 g.DrawString("<", new Font("Verdana", 14f), new SolidBrush(Color.Bisque), 2, 1);
                 g.DrawString(">", new Font("Verdana", 14f), new SolidBrush(Color.Bisque), TitleBox.Width - TitleBox.Height + 4, 1);
 
+                Image old = TitleBox.Image;
                 TitleBox.Image = sample;
+                if (old != null) old.Dispose();
             }
+            g.Dispose();
+            if (!paint_title) sample.Dispose();
 
             for (int i = 0; i < ShowingBoxN; ++i) Paint_Box(i);
             if (paint_bars) Paint_Bars();
@@ -207,7 +211,10 @@ namespace V_Radio_II
                 g.DrawString(mystr, new Font("Verdana", 11f), new SolidBrush(Color.ForestGreen), sample.Height, sample.Height / 2);
             }
 
+            g.Dispose();
+            Image old = ShowingBox[i].Image;
             ShowingBox[i].Image = sample;
+            if (old != null) old.Dispose();
 
         }
 
@@ -218,7 +225,10 @@ namespace V_Radio_II
             int transp = 120; if (BBar_is_Mouse_Over) transp = 150;
             g.FillRectangle(new SolidBrush(Color.FromArgb(transp, 90, 95, 140)), 0, 0, sample.Width, sample.Height);
             g.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(255, 210, 210, 210))), 0, 0, sample.Width - 1, sample.Height - 1);
+            g.Dispose();
+            Image old = BBar.Image;
             BBar.Image = sample;
+            if (old != null) old.Dispose();
 
             if (CalleNix.MainForm.CalleNixData.TopListenedStation != null && CalleNix.MainForm.CalleNixData.TopListenedStation[curMode] != null) ModeN[curMode] = CalleNix.MainForm.CalleNixData.TopListenedStation[curMode].Length;
             int height = (BBar.Height - 2) * ShowingBoxN / (ModeN[curMode]);
@@ -227,7 +237,10 @@ namespace V_Radio_II
             transp = 200; if (SBar_is_Mouse_Over) transp = 230;
             g.FillRectangle(new SolidBrush(Color.FromArgb(transp, Color.Silver)), 0, 0, sample.Width, sample.Height);
             g.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(100, 80, 70, 110))), 0, 0, sample.Width - 1, sample.Height - 1);
+            g.Dispose();
+            old = SBar.Image;
             SBar.Image = sample; SBar.BringToFront();
+            if (old != null) old.Dispose();
         }
 
         public void Scroll_List(int Step)

@@ -315,8 +315,11 @@ namespace V_Radio_II
                     }
                 }
 
+                OutImgGraphics.Dispose();
+                Image OldImg = Box.Image;
                 //For Repainting Purposes Only (Get rid of the Banner Selection Stuff lol)
                 Box.Image = OutImg;
+                if (OldImg != null) OldImg.Dispose();
             }
 
             /// <summary>
@@ -344,7 +347,10 @@ namespace V_Radio_II
                     // Index 0 is the backward tab "<" and index 1 is the forward tab ">".
                     OutImgGraphics.DrawString(INDICATOR, new Font("Verdana", 17, FontStyle.Regular), new SolidBrush(Color.FromArgb(128, 180, 160, 160)), -2, -1);
 
+                    OutImgGraphics.Dispose();
+                    Image OldImg = ChangeTabBox[i].Image;
                     ChangeTabBox[i].Image = OutImg;
+                    if (OldImg != null) OldImg.Dispose();
                 }
             }
 

@@ -199,9 +199,14 @@ namespace V_Radio_II
                 g.DrawString(str, f, b, 40, (int)(ButtonSize.Height - size.Height - 0.5) / 2);
 
                 g.DrawImage(MainForm.CalleNixPaneImages.Images[i], 0, 0);
+                g.Dispose();
 
+                Image old = PaneButton[i].Image;
                 PaneButton[i].Image = image;
+                if (old != null) old.Dispose();
             }
+            f.Dispose();
+            b.Dispose();
         }
 
         private void Paint_All_Panels()
