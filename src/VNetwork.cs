@@ -199,9 +199,14 @@ namespace V_Radio_II
                 g.DrawString(str, f, b, 40, (int)(ButtonSize.Height - size.Height - 0.5) / 2);
 
                 g.DrawImage(MainForm.CalleNixPaneImages.Images[i], 0, 0);
+                g.Dispose();
 
+                Image old = PaneButton[i].Image;
                 PaneButton[i].Image = image;
+                if (old != null) old.Dispose();
             }
+            f.Dispose();
+            b.Dispose();
         }
 
         private void Paint_All_Panels()
@@ -965,17 +970,19 @@ namespace V_Radio_II
             {
                 if (EmailBox.Text[i] == '.')
                 {
-                    if (atMode == 1 && cnt > 1)
+                    if (atMode != 0 && cnt > 1)
                     {
                         atMode = 2;
                         cnt = 0;
                     }
+                    else if (atMode == 0 && cnt > 0 && EmailBox.Text[i - 1] != '.')
+                        cnt++;
                     else
                         return false;
                 }
                 else if (EmailBox.Text[i] == '@')
                 {
-                    if (atMode == 0 && cnt > 1)
+                    if (atMode == 0 && cnt > 1 && EmailBox.Text[i - 1] != '.')
                     {
                         atMode = 1;
                         cnt = 0;
@@ -983,6 +990,8 @@ namespace V_Radio_II
                     else
                         return false;
                 }
+                else if (atMode == 0 && (EmailBox.Text[i] == '-' || EmailBox.Text[i] == '_'))
+                    cnt++;
                 else if (EmailBox.Text[i] >= 'a' && EmailBox.Text[i] <= 'z')
                     cnt++;
                 else if (EmailBox.Text[i] >= 'A' && EmailBox.Text[i] <= 'Z')

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -88,6 +90,52 @@ namespace V_Radio_II.Tests
             finally
             {
                 Finish(form);
+            }
+        }
+
+        [Fact]
+        public void A_Failed_Alive_Test_Closes_The_Connection()
+        {
+            TestEnv.Work_Folder();
+            TestEnv.Stop_VNet();
+            // a server that takes the connection and stays silent, so the client's read waits
+            TcpListener server = new TcpListener(IPAddress.Loopback, TestEnv.VNetPort);
+            server.Start();
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                Assert.True(TestEnv.Pump_Until(() => form.is_Connected_to_Callenix()));
+                Thread reader = (Thread)TestEnv.Field(form, "ConnectionThread");
+                ((TcpClient)TestEnv.Field(form, "client")).Client.Shutdown(SocketShutdown.Send);
+                TestEnv.Call(form, "ReconnectTimer_Tick", null, EventArgs.Empty);
+                Assert.True(reader.Join(5000));
+            }
+            finally
+            {
+                form.DisconnectButton_Click(null, null);
+                TestEnv.Close_Form(form);
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void The_Top_Listened_Pane_Ignores_Clicks_Before_Its_Lists_Arrive()
+        {
+            TestEnv.Work_Folder();
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                TopListened pane = form.CalleNix.Listened;
+                PictureBox box = ((PictureBox[])TestEnv.Field(pane, "ShowingBox"))[0];
+                MouseEventArgs onWebsite = new MouseEventArgs(MouseButtons.Left, 1, box.Width - 3, 5, 0);
+                TestEnv.Call(pane, "ShowingBox_MouseMove", box, onWebsite);
+                TestEnv.Call(pane, "ShowingBox_MouseClick", box, onWebsite);
+                TestEnv.Call(pane, "TitleBox_MouseClick", TestEnv.Field(pane, "TitleBox"), new MouseEventArgs(MouseButtons.Left, 1, 100, 5, 0));
+                Assert.Equal(1, pane.curMode);
+            }
+            finally
+            {
+                TestEnv.Close_Form(form);
             }
         }
 
@@ -233,7 +281,7 @@ namespace V_Radio_II.Tests
 
         [Theory]
         [InlineData("A", "anna@mail.example", "A message long enough to go.", "Please enter a valid name!")]
-        [InlineData("Anna", "anna.b@mail.example", "A message long enough to go.", "The email address seems to be invalid!")]
+        [InlineData("Anna", "anna..b@mail.example", "A message long enough to go.", "The email address seems to be invalid!")]
         [InlineData("Anna", "anna@mail.example", "Too short.", "The message you are trying to send is too short!")]
         public void The_Help_Pane_Refuses_A_Bad_Name_Email_Or_Message(string name, string email, string message, string shown)
         {
@@ -245,6 +293,22 @@ namespace V_Radio_II.Tests
                 Fill_Help(form, name, email, message);
                 TestEnv.Call(form.CalleNix, "HelpButtonBox_MouseClick", TestEnv.Field(form.CalleNix, "SendMsgBox"), null);
                 Assert.Equal(new[] { shown }, TestEnv.Shown_Messages());
+            }
+            finally
+            {
+                TestEnv.Close_Form(form);
+            }
+        }
+
+        [Fact]
+        public void The_Help_Pane_Takes_An_Address_With_Dots_Hyphens_And_Underscores()
+        {
+            TestEnv.Work_Folder();
+            Form1 form = TestEnv.Start_Form();
+            try
+            {
+                ((TextBox)TestEnv.Field(form.CalleNix, "EmailBox")).Text = "anna.b-c_d@mail.co.example";
+                Assert.True((bool)TestEnv.Call(form.CalleNix, "Email_Is_Valid"));
             }
             finally
             {
