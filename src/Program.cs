@@ -115,7 +115,7 @@ namespace V_Radio_II
                         return;
                     }
                     Mtx.ReleaseMutex();
-                    ((System.ComponentModel.BackgroundWorker)sender).ReportProgress(1, Status.NowPlaying);
+                    ((System.ComponentModel.BackgroundWorker)sender).ReportProgress(1, new object[] { ThreadID, Status.NowPlaying });
                 }
                 else
                 {
@@ -595,7 +595,9 @@ namespace V_Radio_II
         {
             if (e.ProgressPercentage == 1)
             {
-                MainForm.ListeningSong.Text = (string)e.UserState;
+                // A worker of a station that is no longer playing shows nothing
+                if ((int)((object[])e.UserState)[0] == ClickID)
+                    MainForm.ListeningSong.Text = (string)((object[])e.UserState)[1];
             }
             else
             {
