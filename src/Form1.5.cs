@@ -382,7 +382,10 @@ namespace V_Radio_II
                             g.DrawString(ResultList[i + curPosition].Name, ft, new SolidBrush(Color.LimeGreen), 41, img.Height / 2 - 2 + (img.Height / 2 - s.Height) / 2f);
                         }
                     }
+                    g.Dispose();
+                    Image OldImg = ResultBox[i].Image;
                     ResultBox[i].Image = img;
+                    if (OldImg != null) { OldImg.Dispose(); }
                 }
                 //BBar
                 img = new Bitmap(BBar_Size.Width, BBar_Size.Height);
