@@ -250,21 +250,34 @@ namespace V_Radio_II.Tests
                 // what a right click on the active station's image does in Mono before the menu opens
                 TestEnv.Call(form.StationImageMenu, "SetSourceControl", form.ActiveStationImage);
                 TestEnv.Call(form, "ReportLinkButton_Click", null, EventArgs.Empty);
-                string reports = Path.Combine(Catalogue, "broken_links.txt");
-                Assert.True(TestEnv.Pump_Until(() => File.Exists(reports)));
-                Assert.Equal(new[] { "Acropolis Rock,http://streams.stationdirectory.example/acropolisrock" }, File.ReadAllLines(reports));
+                Assert.Equal(new[] { "Acropolis Rock,http://streams.stationdirectory.example/acropolisrock" }, Lines_When_Written("broken_links.txt"));
 
                 Fill_Help(form, "Anna [B]", "anna@mail.example", "The search finds no [jazz] stations.");
                 TestEnv.Call(form.CalleNix, "HelpButtonBox_MouseClick", TestEnv.Field(form.CalleNix, "SendMsgBox"), null);
-                string messages = Path.Combine(Catalogue, "messages.txt");
-                Assert.True(TestEnv.Pump_Until(() => File.Exists(messages)));
-                Assert.Equal(new[] { "Anna B,anna@mail.example,The search finds no jazz stations." }, File.ReadAllLines(messages));
+                Assert.Equal(new[] { "Anna B,anna@mail.example,The search finds no jazz stations." }, Lines_When_Written("messages.txt"));
                 Assert.StartsWith("Your message has been sent successfully!", TestEnv.Shown_Messages().Last());
             }
             finally
             {
                 Finish(form);
             }
+        }
+
+        /// <summary>The lines of a file of the catalogue once the server has written a whole line to it; none if it never does.</summary>
+        private static string[] Lines_When_Written(string fileName)
+        {
+            string path = Path.Combine(Catalogue, fileName);
+            string text = "";
+            TestEnv.Pump_Until(() =>
+            {
+                try
+                {
+                    text = File.Exists(path) ? File.ReadAllText(path) : "";
+                }
+                catch (IOException) { }
+                return text.EndsWith("\n");
+            });
+            return text.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         private static void Fill_Help(Form1 form, string name, string email, string message)
