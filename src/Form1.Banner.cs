@@ -3,7 +3,7 @@
  * the hot station and a list of featured stations. The constructor builds two 23-pixel arrow tabs
  * and a banner PictureBox and adds them to the owning form. Every visual change comes from
  * Update_Interface, which redraws a fresh bitmap from the shared fields is_Hot, Featured_Index,
- * is_Collapsed and MStatus, plus the form's CalleNixData. Mouse handlers change those fields and then
+ * is_Expanded and MStatus, plus the form's CalleNixData. Mouse handlers change those fields and then
  * redraw. Reduce_Time, called repeatedly from outside, counts Time down and advances the rotation
  * through the same path as a click on the right tab. Clicks on the expanded banner pass the
  * current station to the form to play it, add it to favourites or open its website.
@@ -80,7 +80,7 @@ namespace V_Radio_II
                 ChangeTabBoxSize = new Size(23, 30);
                 // The expanded height of 126 leaves room below the 30-pixel strip for the 90-pixel
                 // logo and the 61-pixel buttons defined further down.
-                CollapsedBannerSize = new Size(BannerSize.Width, 126);
+                ExpandedBannerSize = new Size(BannerSize.Width, 126);
 
                 //Create the Tab Buttons
                 ChangeTabBox = new PictureBox[2];
@@ -102,7 +102,7 @@ namespace V_Radio_II
                 // -1 matches neither tab index, so both tabs are drawn without a highlight.
                 Update_ChangeButtonsInterface(-1); //-1 is Out
 
-                //For Picking the right button if we are in collapsed mode
+                //For Picking the right button if we are in expanded mode
                 FavButton = new Rectangle(120, 55, 61, 61);
                 // These rectangles use expanded-banner coordinates. Favourites spans x 120–181 and
                 // Website x 191–252, both at y 55–116, and the logo spans x 5–95, y 31–121. None
@@ -119,7 +119,7 @@ namespace V_Radio_II
                 Box.MouseLeave += Box_MouseLeave;
                 MainForm.Controls.Add(Box);
                 // The banner starts compact, and the first mouse move over it expands it.
-                is_Collapsed = false;
+                is_Expanded = false;
 
                 MStatus = MouseStatus.Out;
                 Update_Interface();
@@ -133,12 +133,12 @@ namespace V_Radio_II
             public void Update_Interface()
             {
                 // When the form's Info_Mouse_Over flag is set, the compact strip is drawn even if
-                // is_Collapsed is true.
+                // is_Expanded is true.
                 Image OutImg;
                 Graphics OutImgGraphics;
 
                 //In Banner Mode, Or We Are Currently Hovering Over the Info!
-                if (!is_Collapsed || MainForm.Info_Mouse_Over)
+                if (!is_Expanded || MainForm.Info_Mouse_Over)
                 {
 
                     //If Changed To Banner Mode
@@ -198,15 +198,15 @@ namespace V_Radio_II
                 }
                 else
                 {
-                    //Collapsed Mode It Is :)
-                    if (Box.Size != CollapsedBannerSize)
+                    //Expanded Mode It Is :)
+                    if (Box.Size != ExpandedBannerSize)
                     {
-                        Box.Size = CollapsedBannerSize;
+                        Box.Size = ExpandedBannerSize;
                         // Bringing the box to the front keeps the enlarged 126-pixel banner above
                         // any controls it now overlaps.
                         Box.BringToFront();
                     }
-                    OutImg = new Bitmap(CollapsedBannerSize.Width, CollapsedBannerSize.Height);
+                    OutImg = new Bitmap(ExpandedBannerSize.Width, ExpandedBannerSize.Height);
                     OutImgGraphics = Graphics.FromImage(OutImg);
                     //Background
                     OutImgGraphics.FillRectangle(new SolidBrush(Color.FromArgb(80, 100, 100, 160)), 0, 0, OutImg.Width, OutImg.Height);
@@ -432,7 +432,7 @@ namespace V_Radio_II
             {
                 //Stop Countdown When Mouse is Over!
                 //Reset if Going to Change Time. lol
-                if (is_Collapsed && Time < 6)
+                if (is_Expanded && Time < 6)
                 {
                     // While the banner is expanded, the count is pushed back up to 6. It then
                     // alternates between 5 and 6 and cannot reach zero. For example, expanding at
@@ -505,9 +505,9 @@ namespace V_Radio_II
             {
                 // The first move only expands the banner and returns, so hit testing starts with
                 // the next move.
-                if (!is_Collapsed)
+                if (!is_Expanded)
                 {
-                    is_Collapsed = true;
+                    is_Expanded = true;
                     Update_Interface();
                     return;
                 }
@@ -548,7 +548,7 @@ namespace V_Radio_II
 
                 // Leaving the banner shrinks it back to the 30-pixel strip and clears any hover
                 // highlight, so the next expansion doesn't show a stale one.
-                is_Collapsed = false;
+                is_Expanded = false;
                 MStatus = MouseStatus.Out;
                 Update_Interface();
             }
@@ -564,13 +564,13 @@ namespace V_Radio_II
 
             /// <summary>
             /// Hovering a tab also expands the banner, so the station's buttons stay visible while
-            /// the user browses with the arrows. Because is_Collapsed is true, Reduce_Time also
+            /// the user browses with the arrows. Because is_Expanded is true, Reduce_Time also
             /// holds the countdown.
             /// </summary>
             private void ChangeTabBox_MouseEnter(object sender, EventArgs e)
             {
-                //Enable Collapsed Mode, Highlight Button
-                is_Collapsed = true;
+                //Enable Expanded Mode, Highlight Button
+                is_Expanded = true;
                 Update_Interface();
                 int S;
                 if (ChangeTabBox[0] == sender)
@@ -588,8 +588,8 @@ namespace V_Radio_II
 
             private void ChangeTabBox_MouseLeave(object sender, EventArgs e)
             {
-                //Disables Collapsed Mode, Stops Highlight from Selecting the Button
-                is_Collapsed = false;
+                //Disables Expanded Mode, Stops Highlight from Selecting the Button
+                is_Expanded = false;
                 Update_Interface();
                 // Called with no argument, OverIndex defaults to -1, so both tabs lose their
                 // highlight.

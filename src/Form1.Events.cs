@@ -150,7 +150,7 @@ namespace V_Radio_II
                     Convert.ToString(axWindowsMediaPlayer1.settings.volume)
                                                                             };
                 File.WriteAllLines("Settings/LV.txt", SaveSettings);
-                SaveSettings[0] = Convert.ToString(CalleNix.is_Collapsed);
+                SaveSettings[0] = Convert.ToString(CalleNix.is_Expanded);
                 File.WriteAllLines("Settings/VC.txt", SaveSettings);
 
                 if (RememberPosition)

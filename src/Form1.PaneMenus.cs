@@ -65,7 +65,7 @@ namespace V_Radio_II
                     if (MainForm.CalleNixState == ConnectionState.Disconnected)
                         MainForm.ConnectButton_Click(null, null);
 
-                    if (!MainForm.CalleNix.is_Collapsed)
+                    if (!MainForm.CalleNix.is_Expanded)
                         MainForm.CalleNix.CalleNixPaneButton_MouseClick(null, null);
 
                     MainForm.CalleNix.PaneButton_MouseClick(MainForm.CalleNix.PaneButton[3], null);

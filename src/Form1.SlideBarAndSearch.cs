@@ -26,9 +26,9 @@ namespace V_Radio_II
             PictureBox[] ChangeTabBox;
             public PictureBox Box;
             public bool is_Hot;
-            public Size BannerSize, CollapsedBannerSize, ChangeTabBoxSize;
+            public Size BannerSize, ExpandedBannerSize, ChangeTabBoxSize;
             private Rectangle FavButton, WebButton, LogoButton;
-            public bool is_Collapsed;
+            public bool is_Expanded;
             Form1 MainForm;
             MouseStatus MStatus;
         }

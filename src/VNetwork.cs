@@ -34,7 +34,7 @@ namespace V_Radio_II
         Size PanelSize;
         public Panel[] DisplayPanel;
         PictureBox CalleNixPaneButton;
-        public bool is_Collapsed;
+        public bool is_Expanded;
 
         Label NewsBox;
 
@@ -113,7 +113,7 @@ namespace V_Radio_II
             MainForm.Height += 12;
             CalleNixTop = CalleNixPaneButton.Bottom;
 
-            is_Collapsed = false;
+            is_Expanded = false;
             Paint_Main_Button(false);
         }
 
@@ -168,7 +168,7 @@ namespace V_Radio_II
                 sb = new SolidBrush(Color.FromArgb(120, 75, 75, 75));
             g.FillRectangle(sb, 0, 0, CalleNixPaneButton.Width, CalleNixPaneButton.Height);
 
-            if (is_Collapsed == true)
+            if (is_Expanded == true)
                 g.DrawImage(MainForm.CalleNixPaneImages.Images["ArrowUp"], (CalleNixPaneButton.Width - CalleNixPaneButton.Height) / 2, 0, CalleNixPaneButton.Height, CalleNixPaneButton.Height);
             else
                 g.DrawImage(MainForm.CalleNixPaneImages.Images["ArrowDown"], (CalleNixPaneButton.Width - CalleNixPaneButton.Height) / 2, 0, CalleNixPaneButton.Height, CalleNixPaneButton.Height);
@@ -234,9 +234,9 @@ namespace V_Radio_II
             if (e != null && e.Button != MouseButtons.Left)
                 return;
 
-            is_Collapsed = !is_Collapsed;
+            is_Expanded = !is_Expanded;
 
-            if (is_Collapsed)
+            if (is_Expanded)
                 MainForm.Height += this.DisplayPanel[0].Height;
             else
                 MainForm.Height -= this.DisplayPanel[0].Height;
