@@ -76,7 +76,7 @@ namespace V_Radio_II
 
         private void ShowingBox_MouseMove(object sender, MouseEventArgs e)
         {
-            int i = Get_ResBoxI(sender);
+            int i = Get_ShowingBoxI(sender);
             MouseStatus MStat0;
             if (FavButton.Contains(e.Location))
                 MStat0 = MouseStatus.OverFavorites;
@@ -90,14 +90,14 @@ namespace V_Radio_II
             }
         }
         private void ShowingBox_MouseLeave(object sender, EventArgs e)
-        {   int i = Get_ResBoxI(sender);
+        {   int i = Get_ShowingBoxI(sender);
             MStat[i] = MouseStatus.Out;
             Paint_Box(i);
         }
         private void ShowingBox_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            int i = Get_ResBoxI(sender);
+            int i = Get_ShowingBoxI(sender);
             if (CalleNix.MainForm.CalleNixData.TopListenedStation[curMode] == null) return;
             if (MStat[i] == MouseStatus.OverFavorites)
             {   CalleNix.MainForm.FavoriteMenu.Add_Favorite(CalleNix.MainForm.CalleNixData.TopListenedStation[curMode][i + curPosition], CalleNix.MainForm.CalleNixData.TopListenedImage[curMode][i + curPosition]);
@@ -142,10 +142,10 @@ namespace V_Radio_II
             Update_Interface();
         }
 
-        public int Get_ResBoxI(object hisbox)
+        public int Get_ShowingBoxI(object showingbox)
         {
             for (int i = 0; i < ShowingBoxN; ++i)
-                if ((PictureBox)hisbox == ShowingBox[i]) return i;
+                if (showingbox == ShowingBox[i]) return i;
             return -1;
         }
         public void Update_Interface(bool paint_title = true, bool paint_bars = true)
@@ -377,26 +377,26 @@ namespace V_Radio_II
         }
                   
         public void ShowingBox_MouseMove(object sender, MouseEventArgs e)
-        {   int i = Get_ResBoxI(sender);
+        {   int i = Get_ShowingBoxI(sender);
             MouseStatus MStat = MouseStatus.Over;
             if (e.X >= ShowingBox[i].Width - ShowingBox[i].Height) MStat = MouseStatus.OverFavorites;
             Update_Interface(i, MStat);
         }
         public void ShowingBox_MouseLeave(object sender, EventArgs e)
-        {   int i = Get_ResBoxI(sender);
+        {   int i = Get_ShowingBoxI(sender);
             Update_Interface(i, MouseStatus.Out);
         }
         public virtual void ShowingBox_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            int i = Get_ResBoxI(sender);
+            int i = Get_ShowingBoxI(sender);
             if (e.X >= ShowingBox[i].Width - 28) CalleNix.MainForm.Request_Rlist(CalleNix.MainForm.CalleNixData.RlistName[i + curPosition]);
         }
 
-        public int Get_ResBoxI(object hisbox)
+        public int Get_ShowingBoxI(object showingbox)
         {
             for (int i = 0; i < ShowingBoxN; ++i)
-                if ((PictureBox)hisbox == ShowingBox[i]) return i;
+                if (showingbox == ShowingBox[i]) return i;
             return -1;
         }
 
@@ -593,7 +593,7 @@ namespace V_Radio_II
         public override void ShowingBox_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            int i = Get_ResBoxI(sender);
+            int i = Get_ShowingBoxI(sender);
             if (is_Search_Mode || i + curPosition >= CalleNix.MainForm.CalleNixData.RlistName.Length) return;
             if (e.X < ShowingBox[i].Width - 28) CalleNix.MainForm.View_Rlist(CalleNix.MainForm.CalleNixData.RlistName[i + curPosition]);
             else base.ShowingBox_MouseClick(sender, e);
@@ -659,7 +659,7 @@ namespace V_Radio_II
         public override void ShowingBox_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            int i = Get_ResBoxI(sender);
+            int i = Get_ShowingBoxI(sender);
             Radiolist Rlist = Shown_List();
             if (Rlist == null || i + curPosition >= Rlist.StationsCount) return;
             if (e.X >= ShowingBox[i].Width - ShowingBox[i].Height) CalleNix.MainForm.FavoriteMenu.Add_Favorite(Rlist.Station_List[i + curPosition], Shown_Images()[i + curPosition]);

@@ -201,18 +201,18 @@ namespace V_Radio_II
                 if (CalleNix.ActivePane == Pane.Browse)
                 {
                     if (p.X < CalleNix.PaneButton[0].Right + CalleNix.StatBrowser.ShowingBox[0].Left)
-                        CalleNix.CatBrowser.Scroll_List((int)direction);
-                    else CalleNix.StatBrowser.Scroll_List((int)direction);
+                        CalleNix.CatBrowser.Scroll_List(direction);
+                    else CalleNix.StatBrowser.Scroll_List(direction);
                 }
                 else if (CalleNix.ActivePane == Pane.Hot)
-                    CalleNix.Listened.Scroll_List((int)direction);
+                    CalleNix.Listened.Scroll_List(direction);
             }
             else if (p.X > FavoritesMenu.XLoc)
             {
                 int direction = 0;
                 if (e.Delta > 0) direction = 1;
                 else if (e.Delta < 0) direction = -1;
-                Manager.Scroll_List((int)direction);
+                Manager.Scroll_List(direction);
             }
             else if (p.X > VolumeButton.Left && p.X < VolumeBar.Left + VolumeBar.Width &&
                     p.Y > VolumeButton.Top && p.Y < VolumeButton.Top + VolumeButton.Height)
@@ -368,7 +368,6 @@ namespace V_Radio_II
             {
                 Station ClickedStation = ActiveRlist.Station_List[
                                 Slidebar.Get_StationI(Slidebar.Get_ImageBoxI(StationImageMenu.SourceControl))];
-                int Index = Slidebar.Get_ImageBoxI(Src);
                 if (String.IsNullOrWhiteSpace(ClickedStation.Website))
                     VisitWebsiteButton.Visible = false;
                 else VisitWebsiteButton.Visible = true;
@@ -423,10 +422,9 @@ namespace V_Radio_II
         {ActiveStationImage_MouseClick(sender, e);}
         private void Add2FavsButton_Click(object sender, EventArgs e)
         {
-            bool newFav;
             if (StationImageMenu.SourceControl == ActiveStationImage)
             {
-                newFav = FavoriteMenu.Add_Favorite(ActiveStation, ActiveStationImageList.Images[0]);
+                FavoriteMenu.Add_Favorite(ActiveStation, ActiveStationImageList.Images[0]);
             }
             else
             {
@@ -437,7 +435,7 @@ namespace V_Radio_II
                 if (StationImages.Images.ContainsKey(WasFavStation.Name))
                     FavImage = StationImages.Images[WasFavStation.Name];
                 else FavImage = Make_Station_Image(new Size(75, 75), WasFavStation.Name);
-                newFav = FavoriteMenu.Add_Favorite(WasFavStation, FavImage);
+                FavoriteMenu.Add_Favorite(WasFavStation, FavImage);
             }
         }
         public bool is_Same_Station(Station X, Station Y, bool Strict_Compare = false)
@@ -589,7 +587,7 @@ namespace V_Radio_II
         {
             if (e.Button != MouseButtons.Left) return;
             MuteUnmute();
-            VolumeButton_MouseEnter(sender, (System.EventArgs)e);
+            VolumeButton_MouseEnter(sender, e);
         }
         private void PostFBButton_Click(object sender, EventArgs e)
         {

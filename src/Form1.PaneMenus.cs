@@ -617,7 +617,7 @@ namespace V_Radio_II
             public int Get_FavBoxI(object favbox)
             {
                 for (int i = 0; i < FavBoxN; i++)
-                    if ((PictureBox)favbox == FavoriteBox[i])
+                    if (favbox == FavoriteBox[i])
                         return i;
                 return -1;
             }
@@ -835,7 +835,7 @@ namespace V_Radio_II
             public int Get_HisBoxI(object hisbox)
             {
                 for (int i = 0; i < Memory; i++)
-                    if ((PictureBox)hisbox == HistoryBox[i])
+                    if (hisbox == HistoryBox[i])
                         return i;
                 return -1;
             }

@@ -87,7 +87,7 @@ namespace V_Radio_II
             {
                 for (int i = 0;i < BoxN;i++)
                 {
-                    if ((PictureBox)imgbox == StationImage[i])
+                    if (imgbox == StationImage[i])
                     {
                         return i;
                     }
@@ -310,11 +310,11 @@ namespace V_Radio_II
                     MainForm.Set_Active_Station(Result[i + curPosition], Images.Images[Result[i + curPosition].Name]);
                 }
             }
-            public int Get_ResBoxI(object hisbox)
+            public int Get_ResBoxI(object resbox)
             {
                 for (int i = 0; i < ResultBoxN; i++)
                 {
-                    if ((PictureBox)hisbox == ResultBox[i]) { return i; }
+                    if (resbox == ResultBox[i]) { return i; }
                 }
                 return -1;
             }
@@ -682,7 +682,7 @@ namespace V_Radio_II
             private bool CharacterMatch(char Char1, char Char2)
             {
                 if (Char1 == Char2) { return true; }//Yeeees! we did it!!
-                if ((Char1 >= 'A' && Char1 <= 'Z') && Char1 + +32 == Char2) { return true; }//More exceptions
+                if ((Char1 >= 'A' && Char1 <= 'Z') && Char1 + 32 == Char2) { return true; }//More exceptions
                 if ((Char1 >= 'a' && Char1 <= 'z') && Char1 - 32 == Char2) { return true; }//Less exceptions
                 return false;//Even with the exceptions could not match
             }
@@ -761,7 +761,7 @@ namespace V_Radio_II
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    if ((PictureBox)panebox == PaneBox[i])
+                    if (panebox == PaneBox[i])
                     {
                         return i;
                     }

@@ -276,10 +276,9 @@ namespace V_Radio_II
 
         private int Get_Pane_Button_I(object sender)
         {
-            PictureBox pbx = (PictureBox)sender;
             for (int i = 0; i < 5; i++)
             {
-                if ((Object)pbx == (Object)PaneButton[i])
+                if (sender == PaneButton[i])
                     return i;
             }
             return -1;
@@ -543,7 +542,7 @@ namespace V_Radio_II
         {
             for (int i = 0; i < 6; i++)
             {
-                if ((PictureBox)sender == FeaturedBox[i])
+                if (sender == FeaturedBox[i])
                     return i;
             }
             return -1;
@@ -902,7 +901,7 @@ namespace V_Radio_II
 
         private void HelpButtonBox_MouseClick(object sender, MouseEventArgs e)
         {
-            if (sender == (Object)ClearAllBox)
+            if (sender == ClearAllBox)
             {
                 if (DialogResult.No == MessageBox.Show("Are you sure you want to clear everything?", "V-Radio", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                     return;
@@ -916,7 +915,7 @@ namespace V_Radio_II
                 if (!MsgBox.Focused)
                     HelpBox_LostFocus(MsgBox, null);
             }
-            else if (sender == (Object)SendMsgBox)
+            else if (sender == SendMsgBox)
             {
                 String Result = "";
                 if (NameBox.Font.Style == FontStyle.Italic || NameBox.Text.Length < 2)
@@ -950,14 +949,14 @@ namespace V_Radio_II
         }
         private void HelpButtonBox_MouseEnter(object sender, EventArgs e)
         {
-            if (sender == (Object)ClearAllBox)
+            if (sender == ClearAllBox)
                 Paint_Help_Elements(0, true, false);
             else
                 Paint_Help_Elements(1, false, true);
         }
         private void HelpButtonBox_MouseLeave(object sender, EventArgs e)
         {
-            if (sender == (Object)ClearAllBox)
+            if (sender == ClearAllBox)
                 Paint_Help_Elements(0, false, false);
             else
                 Paint_Help_Elements(1, false, false);
