@@ -90,7 +90,7 @@ namespace V_Radio_II
                     ChangeTabBox[i].Size = ChangeTabBoxSize;
                     // The tabs sit side by side at x=0 and x=23, which is why the banner below
                     // starts at x=46.
-                    ChangeTabBox[i].Location = new System.Drawing.Point(i * 23, 0);
+                    ChangeTabBox[i].Location = new System.Drawing.Point(i * ChangeTabBoxSize.Width, 0);
                     ChangeTabBox[i].MouseClick += ChangeTabBox_MouseClick;
                     // A fast second click arrives as a double click rather than a click, so
                     // handling both events makes every click step the rotation.
@@ -257,7 +257,7 @@ namespace V_Radio_II
                         }
                         else if (MStatus == MouseStatus.Over)
                         {
-                            OutImgGraphics.FillRectangle(new SolidBrush(Color.FromArgb(70, Color.Gray)), 5, 31, 90, 90);
+                            OutImgGraphics.FillRectangle(new SolidBrush(Color.FromArgb(70, Color.Gray)), LogoButton);
                             // Centres the play icon on the 90-by-90 logo. A 32-pixel icon gets an
                             // offset of (90 − 32) / 2 = 29, which places it at (34, 60).
                             OutImgGraphics.DrawImage(MainForm.PlayStopImages.Images["Play"], LogoButton.Left + (LogoButton.Width - MainForm.PlayStopImages.Images["Play"].Width) / 2, LogoButton.Top + (LogoButton.Width - MainForm.PlayStopImages.Images["Play"].Width) / 2);
@@ -307,7 +307,7 @@ namespace V_Radio_II
                         }
                         else if (MStatus == MouseStatus.Over)
                         {
-                            OutImgGraphics.FillRectangle(new SolidBrush(Color.FromArgb(70, Color.Gray)), 5, 31, 90, 90);
+                            OutImgGraphics.FillRectangle(new SolidBrush(Color.FromArgb(70, Color.Gray)), LogoButton);
                             OutImgGraphics.DrawImage(MainForm.PlayStopImages.Images["Play"], LogoButton.Left + (LogoButton.Width - MainForm.PlayStopImages.Images["Play"].Width) / 2, LogoButton.Top + (LogoButton.Width - MainForm.PlayStopImages.Images["Play"].Width) / 2);
                         }
                         OutImgGraphics.DrawImage(MainForm.CalleNixButtons.Images["AddFav"], FavButton); //Favorites

@@ -310,7 +310,7 @@ namespace V_Radio_II
 
             public bool Add_Favorite(Station NewFavorite, System.Drawing.Image StationImage)
             {
-                for (int i = 0; i < 50; i++)
+                for (int i = 0; i < Favorite.Station_List.Length; i++)
                     if (Favorite.Station_List[i] == null)
                     {
                         Favorite.Station_List[i] = new Station(NewFavorite);
@@ -499,7 +499,7 @@ namespace V_Radio_II
                 System.Drawing.Image Image;
                 System.Drawing.Graphics G;
 
-                if (i + curPosition >= 50)
+                if (i + curPosition >= Favorite.Station_List.Length)
                 {
                     Image = new System.Drawing.Bitmap(FavoriteBox[i].Width, FavoriteBox[i].Height);
                     G = System.Drawing.Graphics.FromImage(Image);
@@ -552,7 +552,7 @@ namespace V_Radio_II
                     return;
 
                 int i = Get_FavBoxI(sender);
-                if (i + curPosition < 50 && i + curPosition >= 0)
+                if (i + curPosition < Favorite.Station_List.Length && i + curPosition >= 0)
                     if (Favorite.Station_List[i + curPosition] != null)
                         MainForm.Choose_Station(i + curPosition, Favorite.Station_List[i + curPosition].Name, true);
                     else if (MainForm.ActiveStation != null)

@@ -176,7 +176,7 @@ namespace V_Radio_II
         private Radiolist Read_Radiolist(string Name, string[] Line)
         {
             Radiolist Rlist = new Radiolist(Name, "", 50);
-            for (int i = 1; i < Line.Length - 1 && Rlist.StationsCount < 50; i++)
+            for (int i = 1; i < Line.Length - 1 && Rlist.StationsCount < Rlist.Station_List.Length; i++)
                 Rlist.Station_List[Rlist.StationsCount++] = Read_Station(Line[i]);
             return Rlist;
         }

@@ -110,7 +110,7 @@ namespace V_Radio_II
             CalleNixPaneButton.MouseDoubleClick += new MouseEventHandler(CalleNixPaneButton_MouseClick);
             MainForm.Controls.Add(CalleNixPaneButton);
 
-            MainForm.Height += 12;
+            MainForm.Height += CalleNixPaneButton.Height;
             CalleNixTop = CalleNixPaneButton.Bottom;
 
             is_Expanded = false;
