@@ -279,24 +279,24 @@ namespace V_Radio_II
         public void BBar_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            int TempI = SBar.Top - BBar.Top;
-            if (e.Y < TempI) Scroll_List(2);
-            else if (e.Y > TempI + SBar.Height) Scroll_List(-2);
+            int SBarOffset = SBar.Top - BBar.Top;
+            if (e.Y < SBarOffset) Scroll_List(2);
+            else if (e.Y > SBarOffset + SBar.Height) Scroll_List(-2);
         }
         public void SBar_MouseMove(object sender, MouseEventArgs e)
         {
             if (Mouse_Down && ModeN[curMode] > ShowingBoxN)
             {
-                int TempI = SBar.Top + e.Y - PosY_Clicked;
-                if (TempI < BBar.Top + 1) TempI = BBar.Top + 1;
-                else if (TempI > BBar.Bottom - 1 - SBar.Height) TempI = BBar.Bottom - 1 - SBar.Height;
-                int TempI2 = (TempI - BBar.Top - 2) * (ModeN[curMode] - ShowingBoxN + 1) / (BBar.Height - 2 - SBar.Height);
-                if (TempI2 != curPosition)
+                int NewTop = SBar.Top + e.Y - PosY_Clicked;
+                if (NewTop < BBar.Top + 1) NewTop = BBar.Top + 1;
+                else if (NewTop > BBar.Bottom - 1 - SBar.Height) NewTop = BBar.Bottom - 1 - SBar.Height;
+                int NewPosition = (NewTop - BBar.Top - 2) * (ModeN[curMode] - ShowingBoxN + 1) / (BBar.Height - 2 - SBar.Height);
+                if (NewPosition != curPosition)
                 {
-                    curPosition = TempI2;
+                    curPosition = NewPosition;
                     Update_Interface(false, false);
                 }
-                SBar.Top = TempI;
+                SBar.Top = NewTop;
             }
         }
 
@@ -465,24 +465,24 @@ namespace V_Radio_II
         public void BBar_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            int TempI = SBar.Top - BBar.Top;
-            if (e.Y < TempI) Scroll_List(2);
-            else if (e.Y > TempI + SBar.Height) Scroll_List(-2);
+            int SBarOffset = SBar.Top - BBar.Top;
+            if (e.Y < SBarOffset) Scroll_List(2);
+            else if (e.Y > SBarOffset + SBar.Height) Scroll_List(-2);
         }
         public void SBar_MouseMove(object sender, MouseEventArgs e)
         {
             if (Mouse_Down && ItemsN > ShowingBoxN)
             {
-                int TempI = SBar.Top + e.Y - PosY_Clicked;
-                if (TempI < BBar.Top + 1) TempI = BBar.Top + 1;
-                else if (TempI > BBar.Bottom - 1 - SBar.Height) TempI = BBar.Bottom - 1 - SBar.Height;
-                int TempI2 = (TempI - BBar.Top - 2) * (ItemsN - ShowingBoxN + 1) / (BBar.Height - 2 - SBar.Height);
-                if (TempI2 != curPosition)
+                int NewTop = SBar.Top + e.Y - PosY_Clicked;
+                if (NewTop < BBar.Top + 1) NewTop = BBar.Top + 1;
+                else if (NewTop > BBar.Bottom - 1 - SBar.Height) NewTop = BBar.Bottom - 1 - SBar.Height;
+                int NewPosition = (NewTop - BBar.Top - 2) * (ItemsN - ShowingBoxN + 1) / (BBar.Height - 2 - SBar.Height);
+                if (NewPosition != curPosition)
                 {
-                    curPosition = TempI2;
+                    curPosition = NewPosition;
                     Update_Interface();
                 }
-                SBar.Top = TempI;
+                SBar.Top = NewTop;
             }
         }
 

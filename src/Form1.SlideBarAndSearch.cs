@@ -509,10 +509,10 @@ namespace V_Radio_II
                     {
                         if (Lists[j1].Station_List[i1] != null)
                         {
-                            double curMAtching = Words_Match(Word1, Divide_Name_to_Words(Lists[j1].Station_List[i1].Name));
-                            if (curMAtching > Math.Pow(4, Math.Pow(l1, 0)))
+                            double curMatching = Words_Match(Word1, Divide_Name_to_Words(Lists[j1].Station_List[i1].Name));
+                            if (curMatching > Math.Pow(4, Math.Pow(l1, 0)))
                             {
-                                Add_Result(Lists[j1].Name, Lists[j1].Station_List[i1], curMAtching, Lists[j1]);
+                                Add_Result(Lists[j1].Name, Lists[j1].Station_List[i1], curMatching, Lists[j1]);
                             }
                         }
                     }
@@ -794,7 +794,7 @@ namespace V_Radio_II
                 Image img;
                 Graphics g;
                 int FutureActivePane = -1;
-                bool NCA = false;
+                bool is_Any_Mouse_Over = false;
                 for (int i = 0; i < 4; i++)
                 {
                     img = new Bitmap(ButtonSize.Width, ButtonSize.Height);
@@ -818,12 +818,12 @@ namespace V_Radio_II
                             }
                         }
                         FutureActivePane = i;
-                        NCA = true;
+                        is_Any_Mouse_Over = true;
                     }
                     PaneBox[i].Image = img;
                 }
                 int t = ActivePane;
-                if (NCA) { ActivePane = FutureActivePane; }  
+                if (is_Any_Mouse_Over) { ActivePane = FutureActivePane; }  
                 //Header
                 string Text = "";
                 if (ActivePane == 0) { Text = "Favorites"; }
@@ -841,7 +841,7 @@ namespace V_Radio_II
                     s = g.MeasureString(Text, ft);
                 } while (s.Width > Header.Width-4);
                 Color FColor = Color.LightYellow;
-                if (NCA) 
+                if (is_Any_Mouse_Over) 
                 {
                     ActivePane = t;
                     FColor = Color.LightSteelBlue;
