@@ -28,6 +28,14 @@ namespace V_Radio_II.Tests
         private static DialogResult Answer = DialogResult.OK;
         private static System.Threading.Timer MessageBoxWatcher;
 
+        static TestEnv()
+        {
+            // Each form a test starts keeps its song-info worker on a pool thread for the rest of
+            // the run (the program has one form a process); without room for them the pool starts
+            // its threads slowly and a web download of a later test waits for seconds.
+            ThreadPool.SetMinThreads(200, 200);
+        }
+
         private static string Find_Data_Folder()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
