@@ -16,6 +16,13 @@ namespace V_Radio_II
             return System.IO.Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 
+        // The image of a file, read into a copy so that the file is let go
+        private static Image Image_Copy(string file)
+        {
+            using (Image FileImage = Image.FromFile(file))
+                return new Bitmap(FileImage);
+        }
+
         public partial class RadiolistMenu : PaneMenu
         {
             private void RlistBox_MouseMove(object sender, MouseEventArgs e)
@@ -299,8 +306,7 @@ namespace V_Radio_II
                 for (int i = 0; i < Favorite.StationsCount; i++)
                     if (Favorite.Station_List[i] != null && System.IO.File.Exists(loc + "Images/" + Favorite.Station_List[i].Name + ".png") &&
                         Is_Inside_Folder(loc + "Images/", loc + "Images/" + Favorite.Station_List[i].Name + ".png"))
-                        using (System.Drawing.Bitmap FileImage = new System.Drawing.Bitmap(loc + "Images/" + Favorite.Station_List[i].Name + ".png"))
-                            Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(FileImage));
+                        Images.Images.Add(Favorite.Station_List[i].Name, Image_Copy(loc + "Images/" + Favorite.Station_List[i].Name + ".png"));
                     else if (Favorite.Station_List[i] != null)
                         Images.Images.Add(Favorite.Station_List[i].Name, MainForm.Make_Station_Image(new System.Drawing.Size(125, 125), Favorite.Station_List[i].Name));
 
@@ -326,8 +332,7 @@ namespace V_Radio_II
                         {
                             System.IO.File.Delete(file);
                             StationImage.Save(file);
-                            using (System.Drawing.Bitmap FileImage = new System.Drawing.Bitmap(file))
-                                Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(FileImage));
+                            Images.Images.Add(Favorite.Station_List[i].Name, Image_Copy(file));
                         }
                         else
                             Images.Images.Add(Favorite.Station_List[i].Name, StationImage);
@@ -376,8 +381,7 @@ namespace V_Radio_II
                             {
                                 System.IO.File.Delete(file);
                                 StationImage.Save(file);
-                                using (System.Drawing.Bitmap FileImage = new System.Drawing.Bitmap(file))
-                                    Images.Images.Add(Favorite.Station_List[i].Name, new System.Drawing.Bitmap(FileImage));
+                                Images.Images.Add(Favorite.Station_List[i].Name, Image_Copy(file));
                             }
                             else
                                 Images.Images.Add(Favorite.Station_List[i].Name, StationImage);

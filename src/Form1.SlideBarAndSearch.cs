@@ -324,10 +324,7 @@ namespace V_Radio_II
                 {
                     try
                     {
-                        using (Image FileImage = Image.FromFile("Stations/Images/" + ResultList[i].Name + "/" + Result[i].Name + ".png"))
-                        {
-                            Images.Images.Add(Result[i].Name, new Bitmap(FileImage));//a copy, so that the file is let go
-                        }
+                        Images.Images.Add(Result[i].Name, Image_Copy("Stations/Images/" + ResultList[i].Name + "/" + Result[i].Name + ".png"));
                     }
                     catch
                     {

@@ -215,8 +215,7 @@ namespace V_Radio_II
                             // The image is added to the list on the UI thread, in Load_Images_Progress
                             Image StationImage = null;
                             if (File.Exists("Stations/Images/" + Rlist[Local_SelectedIndex].Name + "/" + Rlist[Local_SelectedIndex].Station_List[Station].Name + ".png"))
-                                using (Image FileImage = Image.FromFile("Stations/Images/" + Rlist[Local_SelectedIndex].Name + "/" + Rlist[Local_SelectedIndex].Station_List[Station].Name + ".png"))
-                                    StationImage = new Bitmap(FileImage);
+                                StationImage = Image_Copy("Stations/Images/" + Rlist[Local_SelectedIndex].Name + "/" + Rlist[Local_SelectedIndex].Station_List[Station].Name + ".png");
                             StationsCount--;
                             ((BackgroundWorker)sender).ReportProgress(Station, new object[] { Rlist[Local_SelectedIndex].Station_List[Station].Name, StationImage, Local_CurID });
                         }
