@@ -170,9 +170,7 @@ namespace V_Radio_II
                 g.DrawString("<", new Font("Verdana", 14f), new SolidBrush(Color.Bisque), 2, 1);
                 g.DrawString(">", new Font("Verdana", 14f), new SolidBrush(Color.Bisque), TitleBox.Width - TitleBox.Height + 4, 1);
 
-                Image old = TitleBox.Image;
-                TitleBox.Image = sample;
-                if (old != null) old.Dispose();
+                Form1.Replace_Image(TitleBox, sample);
             }
             g.Dispose();
             if (!paint_title) sample.Dispose();
@@ -212,9 +210,7 @@ namespace V_Radio_II
             }
 
             g.Dispose();
-            Image old = ShowingBox[i].Image;
-            ShowingBox[i].Image = sample;
-            if (old != null) old.Dispose();
+            Form1.Replace_Image(ShowingBox[i], sample);
 
         }
 
@@ -226,9 +222,7 @@ namespace V_Radio_II
             g.FillRectangle(new SolidBrush(Color.FromArgb(transp, 90, 95, 140)), 0, 0, sample.Width, sample.Height);
             g.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(255, 210, 210, 210))), 0, 0, sample.Width - 1, sample.Height - 1);
             g.Dispose();
-            Image old = BBar.Image;
-            BBar.Image = sample;
-            if (old != null) old.Dispose();
+            Form1.Replace_Image(BBar, sample);
 
             if (CalleNix.MainForm.CalleNixData.TopListenedStation != null && CalleNix.MainForm.CalleNixData.TopListenedStation[curMode] != null) ModeN[curMode] = CalleNix.MainForm.CalleNixData.TopListenedStation[curMode].Length;
             int height = (BBar.Height - 2) * ShowingBoxN / (ModeN[curMode]);
@@ -238,9 +232,7 @@ namespace V_Radio_II
             g.FillRectangle(new SolidBrush(Color.FromArgb(transp, Color.Silver)), 0, 0, sample.Width, sample.Height);
             g.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(100, 80, 70, 110))), 0, 0, sample.Width - 1, sample.Height - 1);
             g.Dispose();
-            old = SBar.Image;
-            SBar.Image = sample; SBar.BringToFront();
-            if (old != null) old.Dispose();
+            Form1.Replace_Image(SBar, sample); SBar.BringToFront();
         }
 
         public void Scroll_List(int Step)

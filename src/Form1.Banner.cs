@@ -316,10 +316,8 @@ namespace V_Radio_II
                 }
 
                 OutImgGraphics.Dispose();
-                Image OldImg = Box.Image;
                 //For Repainting Purposes Only (Get rid of the Banner Selection Stuff lol)
-                Box.Image = OutImg;
-                if (OldImg != null) OldImg.Dispose();
+                Replace_Image(Box, OutImg);
             }
 
             /// <summary>
@@ -348,9 +346,7 @@ namespace V_Radio_II
                     OutImgGraphics.DrawString(INDICATOR, new Font("Verdana", 17, FontStyle.Regular), new SolidBrush(Color.FromArgb(128, 180, 160, 160)), -2, -1);
 
                     OutImgGraphics.Dispose();
-                    Image OldImg = ChangeTabBox[i].Image;
-                    ChangeTabBox[i].Image = OutImg;
-                    if (OldImg != null) OldImg.Dispose();
+                    Replace_Image(ChangeTabBox[i], OutImg);
                 }
             }
 

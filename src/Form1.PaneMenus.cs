@@ -23,6 +23,15 @@ namespace V_Radio_II
                 return new Bitmap(FileImage);
         }
 
+        // Shows a newly painted image in the box and frees the one it showed before
+        public static void Replace_Image(PictureBox Box, Image NewImage)
+        {
+            Image Old = Box.Image;
+            Box.Image = NewImage;
+            if (Old != null)
+                Old.Dispose();
+        }
+
         public partial class RadiolistMenu : PaneMenu
         {
             private void RlistBox_MouseMove(object sender, MouseEventArgs e)

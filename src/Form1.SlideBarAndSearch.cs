@@ -149,9 +149,7 @@ namespace V_Radio_II
                     if (!is_Mouse_Over[i]) { OrigImage.Dispose(); }//else it is shown as the InfoImage
                     int prewCenter = StationImage[i].Left + StationImage[i].Width/2;
                     StationImage[i].Size = new Size(img.Width, img.Height);
-                    Image OldImg = StationImage[i].Image;
-                    StationImage[i].Image = img;
-                    if (OldImg != null) { OldImg.Dispose(); }
+                    Replace_Image(StationImage[i], img);
                     StationImage[i].Location = new Point(prewCenter-StationImage[i].Width/2, MainForm.SlidePrevious.Top + (MainForm.SlidePrevious.Height - img.Height) / 2);
                     StationImage[i].Visible = true;
                 }
@@ -380,9 +378,7 @@ namespace V_Radio_II
                         }
                     }
                     g.Dispose();
-                    Image OldImg = ResultBox[i].Image;
-                    ResultBox[i].Image = img;
-                    if (OldImg != null) { OldImg.Dispose(); }
+                    Replace_Image(ResultBox[i], img);
                 }
                 //BBar
                 img = new Bitmap(BBar_Size.Width, BBar_Size.Height);

@@ -368,10 +368,7 @@ namespace V_Radio_II
                                     5,
                                     1);
                 g.Dispose();
-                Image Old = RlistBox[i].Image;
-                RlistBox[i].Image = I;
-                if (Old != null)
-                    Old.Dispose();
+                Replace_Image(RlistBox[i], I);
             }
 
             public override void Update_Interface()

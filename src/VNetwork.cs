@@ -201,9 +201,7 @@ namespace V_Radio_II
                 g.DrawImage(MainForm.CalleNixPaneImages.Images[i], 0, 0);
                 g.Dispose();
 
-                Image old = PaneButton[i].Image;
-                PaneButton[i].Image = image;
-                if (old != null) old.Dispose();
+                Form1.Replace_Image(PaneButton[i], image);
             }
             f.Dispose();
             b.Dispose();
