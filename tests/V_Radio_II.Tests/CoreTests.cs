@@ -13,14 +13,16 @@ namespace V_Radio_II.Tests
     {
         private const string ListName = "Test Hits, Greece";
 
+        // A station list file as the program writes it: [stations], a line a station, [end]
+        private static void Write_Stations(string file, params string[] stations)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllLines(file, new[] { "[stations]" }.Concat(stations).Concat(new[] { "[end]" }));
+        }
+
         private static void Write_Radiolist(string name, params string[] stations)
         {
-            Directory.CreateDirectory("Stations/Radiolists");
-            string[] lines = new string[stations.Length + 2];
-            lines[0] = "[stations]";
-            stations.CopyTo(lines, 1);
-            lines[lines.Length - 1] = "[end]";
-            File.WriteAllLines("Stations/Radiolists/" + name + ".rls", lines);
+            Write_Stations("Stations/Radiolists/" + name + ".rls", stations);
         }
 
         /// <summary>A working folder with one radiolist of three stations the web stand-in serves.</summary>
@@ -267,7 +269,7 @@ namespace V_Radio_II.Tests
         private static void Write_Favourites(params string[] stations)
         {
             Directory.CreateDirectory("Stations/Favorites/Images");
-            File.WriteAllLines("Stations/Favorites/Favorites.rls", new[] { "[stations]" }.Concat(stations).Concat(new[] { "[end]" }));
+            Write_Stations("Stations/Favorites/Favorites.rls", stations);
         }
 
         [Fact]
