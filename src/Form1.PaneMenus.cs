@@ -325,6 +325,8 @@ namespace V_Radio_II
 
             public bool Add_Favorite(Station NewFavorite, System.Drawing.Image StationImage)
             {
+                if (StationImage == null)
+                    StationImage = MainForm.Make_Station_Image(new System.Drawing.Size(125, 125), NewFavorite.Name);
                 for (int i = 0; i < Favorite.Station_List.Length; i++)
                     if (Favorite.Station_List[i] == null)
                     {

@@ -251,6 +251,11 @@ namespace V_Radio_II.Tests
                 PictureBox box = form.FavoriteMenu.FavoriteBox[0];
                 TestEnv.Call(box, "WndProc", Message.Create(box.Handle, 0x205, IntPtr.Zero, (IntPtr)0x50005));
                 Assert.False(form.FavoriteBoxMenu.Visible);
+
+                // A network station whose image did not arrive comes with none: it gets the made picture.
+                Assert.True(form.FavoriteMenu.Add_Favorite(new Station("Plaka Riffs", "http://streams.stationdirectory.example/plakariffs", ""), null));
+                Assert.Contains("Plaka Riffs,http://streams.stationdirectory.example/plakariffs,", File.ReadAllLines("Stations/Favorites/Favorites.rls"));
+                Assert.True(File.Exists("Stations/Favorites/Images/Plaka Riffs.png"));
             }
             finally
             {
