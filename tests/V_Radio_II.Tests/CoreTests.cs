@@ -200,6 +200,7 @@ namespace V_Radio_II.Tests
             Form1 form = Start_With_Radiolist();
             try
             {
+                form.PTimer.Stop(); // only the test's own ticks count
                 Play(form, 0);
                 Assert.True(Wait_State(form, WMPPlayState.wmppsPlaying));
                 TestEnv.Call(form, "PTimer_Tick", form, EventArgs.Empty);

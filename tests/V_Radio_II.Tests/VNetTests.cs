@@ -255,7 +255,8 @@ namespace V_Radio_II.Tests
                 Fill_Help(form, "Anna [B]", "anna@mail.example", "The search finds no [jazz] stations.");
                 TestEnv.Call(form.CalleNix, "HelpButtonBox_MouseClick", TestEnv.Field(form.CalleNix, "SendMsgBox"), null);
                 Assert.Equal(new[] { "Anna B,anna@mail.example,The search finds no jazz stations." }, Lines_When_Written("messages.txt"));
-                Assert.StartsWith("Your message has been sent successfully!", TestEnv.Shown_Messages().Last());
+                // the report's message box is shown on a thread of its own and may come after this one
+                Assert.Contains(TestEnv.Shown_Messages(), text => text.StartsWith("Your message has been sent successfully!"));
             }
             finally
             {
