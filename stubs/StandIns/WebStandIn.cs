@@ -131,7 +131,8 @@ namespace StandIns
             string head = "HTTP/1.1 " + status + "\r\n" +
                           "Content-Type: " + type + "\r\n" +
                           "Content-Length: " + body.Length + "\r\n" +
-                          "Connection: close\r\n\r\n";
+                          "Connection: close\r\n" +
+                          "Proxy-Connection: close\r\n\r\n";
             byte[] headBytes = Latin1.GetBytes(head);
             stream.Write(headBytes, 0, headBytes.Length);
             stream.Write(body, 0, body.Length);
